@@ -55,7 +55,7 @@ public class EquipTableItemCell : MonoBehaviour
             //set name label
             nameLabel.text = item.name;
             //set num label
-            numLabel.text = GameSetting.GetInstance().getPackItemNum((int)item.id).ToString();
+            numLabel.text = GameSetting.GetInstance().getPackItemNum(item.id).ToString();
 
             //des
             description.text = GameSetting.GetInstance().wordManager.GetWord(item.description);

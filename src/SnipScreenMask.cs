@@ -1,5 +1,4 @@
 using UnityEngine;
-using Ixlarel.GameResource;
 
 /// <summary>
 /// 准星狙击镜遮罩

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Ixlarel.GameResource;
 
 /// <summary>
 /// 道具展示Cell

@@ -1,0 +1,174 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+/// <summary>
+/// The equip screen. A click on a slot (EquipItemFrame) opens it, and the table under it lists what
+/// fits: every weapon for "mainWeaponSlot" and "secondWeaponSlot", the grenades for "grenadeSlot",
+/// the usable items for "itemSlot0", "itemSlot1" ... and the gear for "characterSlot". The cells buy
+/// and equip through it.
+/// </summary>
+public class EquipManagerLogic : MonoBehaviour {
+	public string lastForceSlotName = "mainWeaponSlot";
+	// The highlight that sits on the open slot.
+	public GameObject forceSign;
+	public WeaponManagerLogic weaponManagerLogic;
+	public TopBarLogic topBarLogic;
+	public UIGrid grid;
+	// Inactive templates, kept outside the grid: one cell of each kind, and the two pop-ups.
+	public GameObject weaponCell;
+	public GameObject itemCell;
+	public GameObject characterCell;
+	public GameObject buyConfirmObject;
+	public GameObject compareObject;
+	public Transform popupParent;
+
+	void Start(){
+		updateData();
+	}
+
+	public void SetForceSlot(GameObject slot, string slotName){
+		if(forceSign != null){
+			forceSign.transform.parent = slot.transform;
+			forceSign.transform.localPosition = Vector3.zero;
+		}
+		lastForceSlotName = slotName;
+		updateData();
+	}
+
+	/// <summary>
+	/// Builds the table of the open slot again, and the top bar.
+	/// </summary>
+	public void updateData(){
+		GameSetting setting = GameSetting.GetInstance();
+		WeaponConfiguration config = setting.weaponConfiguration;
+		for(int i = grid.transform.childCount - 1; i >= 0; i--){
+			Transform t = grid.transform.GetChild(i);
+			t.parent = null;
+			Destroy(t.gameObject);
+		}
+		if(lastForceSlotName.EndsWith("WeaponSlot")){
+			foreach(UserWeapon weapon in setting.weapons){
+				EquipTableWeaponCell cell = spawn(weaponCell, grid.transform).GetComponent<EquipTableWeaponCell>();
+				cell.manager = this;
+				cell.weapon = weapon;
+				cell.updateData();
+			}
+		}else if(lastForceSlotName == "characterSlot"){
+			List<WeaponConfiguration.ShopItem> gear = new List<WeaponConfiguration.ShopItem>();
+			gear.AddRange(config.bulletProofs);
+			gear.AddRange(config.gloves);
+			gear.Add(config.goldenClip);
+			gear.Add(config.goldenBullet);
+			foreach(WeaponConfiguration.ShopItem item in gear){
+				EquipCharacterCell cell = spawn(characterCell, grid.transform).GetComponent<EquipCharacterCell>();
+				cell.manager = this;
+				cell.characterItem = item;
+				cell.updateData();
+			}
+		}else{
+			WeaponConfiguration.ShopItem[] items = lastForceSlotName == "grenadeSlot"
+				? new WeaponConfiguration.ShopItem[]{config.normalGrenade, config.highGrenade, config.burnGrenade}
+				: new WeaponConfiguration.ShopItem[]{config.healthRecover, config.timeFreeze, config.headLargen, config.zombieAttractTarget};
+			foreach(WeaponConfiguration.ShopItem item in items){
+				EquipTableItemCell cell = spawn(itemCell, grid.transform).GetComponent<EquipTableItemCell>();
+				cell.manager = this;
+				cell.item = item;
+				cell.equipAction = equipToSlot;
+				cell.updateData();
+			}
+		}
+		grid.Reposition();
+		topBarLogic.updateUserInfo();
+	}
+
+	private GameObject spawn(GameObject template, Transform parent){
+		GameObject go = (GameObject)Instantiate(template);
+		go.transform.parent = parent;
+		go.transform.localPosition = Vector3.zero;
+		go.transform.localScale = Vector3.one;
+		go.SetActive(true);
+		return go;
+	}
+
+	private int itemSlotIndex(){
+		return int.Parse(lastForceSlotName.Substring("itemSlot".Length));
+	}
+
+	/// <summary>
+	/// The item in the open grenade or item slot; null for the other slots or an empty one.
+	/// </summary>
+	public WeaponConfiguration.ShopItem currentForceItemSlotShopItem(){
+		PlayerConfiguration player = GameSetting.GetInstance().playerConfiguration;
+		if(lastForceSlotName == "grenadeSlot"){
+			return GameSetting.GetInstance().GetItemWithId(player.grenade.itemId);
+		}
+		if(lastForceSlotName.StartsWith("itemSlot")){
+			return GameSetting.GetInstance().GetItemWithId(player.itemSlots[itemSlotIndex()].itemId);
+		}
+		return null;
+	}
+
+	private void equipToSlot(WeaponConfiguration.ShopItem item){
+		if(lastForceSlotName == "grenadeSlot"){
+			GameSetting.GetInstance().equipGrenade(item);
+			GameSetting.GetInstance().save();
+		}else{
+			GameSetting.GetInstance().equipItem(item, itemSlotIndex());
+		}
+		updateData();
+	}
+
+	public void OnBuyItems(WeaponConfiguration.ShopItem item){
+		if(GameSetting.GetInstance().buyItems(item, 1)){
+			updateData();
+		}
+	}
+
+	/// <summary>
+	/// Gear just bought is worn at once when nothing of its kind is.
+	/// </summary>
+	public void OnBuyCharacter(WeaponConfiguration.ShopItem item){
+		if(GameSetting.GetInstance().buyCharacter(item)){
+			GameSetting.GetInstance().tryEquipCharacter(item);
+			updateData();
+		}
+	}
+
+	public void OnEquipCharacter(WeaponConfiguration.ShopItem item){
+		GameSetting.GetInstance().equipCharacter(item);
+		updateData();
+	}
+
+	/// <summary>
+	/// Puts the weapon in the open weapon slot; the main slot unless the second one is open.
+	/// </summary>
+	public void OnEquipWeapon(UserWeapon weapon){
+		if(lastForceSlotName == "secondWeaponSlot"){
+			GameSetting.GetInstance().secondWeapon = weapon;
+		}else{
+			GameSetting.GetInstance().mainWeapon = weapon;
+		}
+		updateData();
+	}
+
+	/// <summary>
+	/// Asks whether to buy, unlock or upgrade the weapon; the weapon manager takes the answer.
+	/// </summary>
+	public void showBuyConfirm(UserWeapon weapon){
+		weaponManagerLogic.weapon = weapon;
+		WeaponBuyConfirmLogic confirm = spawn(buyConfirmObject, popupParent).GetComponent<WeaponBuyConfirmLogic>();
+		confirm.weaponManagerLogic = weaponManagerLogic;
+		confirm.weapon = weapon;
+		confirm.updateData();
+	}
+
+	/// <summary>
+	/// Compares the weapon in the open slot (left) with this one (right).
+	/// </summary>
+	public void ShowCompare(UserWeapon weapon){
+		EquipWeaponCompareManager compare = spawn(compareObject, popupParent).GetComponent<EquipWeaponCompareManager>();
+		compare.leftWeapon = lastForceSlotName == "secondWeaponSlot" ? GameSetting.GetInstance().secondWeapon : GameSetting.GetInstance().mainWeapon;
+		compare.rightWeapon = weapon;
+		compare.UpdateData();
+	}
+}

@@ -1,0 +1,28 @@
+using UnityEngine;
+
+/// <summary>
+/// Fills the slider on this object from startValue to endValue over duration seconds once
+/// startAnimation is set. Each whole unit past 1 is a level gained: the bar fills up, starts
+/// again from empty and ends at the fraction of the new level (a whole number shows full).
+/// </summary>
+public class SlideBarValueAnimation : MonoBehaviour {
+	public float startValue;
+	public float endValue;
+	public float duration = 0.5f;
+	public bool startAnimation;
+	UISlider slider;
+	float elapsed;
+
+	void Update(){
+		if(!startAnimation){
+			return;
+		}
+		if(slider == null){
+			slider = GetComponent<UISlider>();
+		}
+		elapsed += Time.deltaTime;
+		float t = duration > 0 ? Mathf.Clamp01(elapsed / duration) : 1f;
+		float v = Mathf.Lerp(startValue, endValue, t);
+		slider.sliderValue = v > 1f ? v - Mathf.Ceil(v) + 1f : v;
+	}
+}

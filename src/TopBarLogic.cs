@@ -1,0 +1,20 @@
+using UnityEngine;
+
+/// <summary>
+/// The menus' top bar (the "Top" object): the player's gold and cash, shown again on updateUserInfo
+/// after anything is bought or given.
+/// </summary>
+public class TopBarLogic : MonoBehaviour {
+	public UILabel goldLabel;
+	public UILabel cashLabel;
+
+	void Start(){
+		updateUserInfo();
+	}
+
+	public void updateUserInfo(){
+		Resource resource = GameSetting.GetInstance().playerConfiguration.resource;
+		goldLabel.text = resource.gold.ToString();
+		cashLabel.text = resource.cash.ToString();
+	}
+}
