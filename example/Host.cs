@@ -86,6 +86,14 @@ public class Host
 				if (args.Length > 2) go.SendMessage(args[1], string.Join(" ", args, 2, args.Length - 2));
 				else go.SendMessage(args[1]);
 				Frame(); break;
+			case "attack":
+				if ((go = Need(args[0])) != null) go.SendMessage("RangedAttack", new AIBehaviors_AttackData { damage = float.Parse(args[1], CultureInfo.InvariantCulture) });
+				Frame(); break;
+			case "where":
+				if ((go = Need(arg)) == null) break;
+				Transform tr = go.transform;
+				string wh = go.name + ": position " + tr.localPosition + " rotation " + tr.localEulerAngles + " scale " + tr.localScale + "\n";
+				Out.Write(wh); Out.Flush(); return wh;
 			case "show": string s = Show(); Out.Write(s); Out.Flush(); return s;
 			default: Debug.LogError("unknown command: " + line); break;
 		}
@@ -106,13 +114,14 @@ public class Host
 		while ((line = reader.ReadLine()) != null) Command(line);
 	}
 
-	// The screen: scene name, then each active label's text, sprite's name, slider's value, and what OnGUI drew last frame.
+	// The screen: scene name, then each active label's text, sprite's name (marked when fully faded), texture's alpha, slider's value, and what OnGUI drew last frame.
 	public string Show()
 	{
 		StringWriter w = new StringWriter();
 		w.WriteLine("scene: " + Application.loadedLevelName);
 		foreach (UILabel l in UnityEngine.Object.FindObjectsOfType(typeof(UILabel))) if (l.enabled) w.WriteLine("label " + l.name + ": " + OneLine(l.text));
-		foreach (UISprite s in UnityEngine.Object.FindObjectsOfType(typeof(UISprite))) if (s.enabled) w.WriteLine("sprite " + s.name + ": " + s.spriteName);
+		foreach (UISprite s in UnityEngine.Object.FindObjectsOfType(typeof(UISprite))) if (s.enabled) w.WriteLine("sprite " + s.name + ": " + s.spriteName + (s.alpha <= 0 ? " (alpha 0)" : ""));
+		foreach (UITexture t in UnityEngine.Object.FindObjectsOfType(typeof(UITexture))) if (t.enabled) w.WriteLine("texture " + t.name + ": alpha " + t.alpha.ToString("0.##", CultureInfo.InvariantCulture));
 		foreach (UISlider s in UnityEngine.Object.FindObjectsOfType(typeof(UISlider))) w.WriteLine("slider " + s.name + ": " + s.sliderValue.ToString("0.###", CultureInfo.InvariantCulture));
 		foreach (string s in GUI.drawn) w.WriteLine("gui: " + OneLine(s));
 		return w.ToString();

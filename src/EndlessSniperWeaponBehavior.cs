@@ -291,10 +291,10 @@ public class EndlessSniperWeaponBehavior : MonoBehaviour {
 			Vector3 realDirection = new Vector3(sx, sy, sz);
 			float range = realDirection.magnitude;
 			RaycastHit hit;
-			// A hit does not end the loop, so the same target can be hit again at each later step.
 			if (Physics.Raycast(Camera.main.transform.position, shootDirection, out hit, range, bulletMask)) {
 				HitObject(hit, shootDirection);
 				Debug.Log("HitObject:" + time);
+				break;
 			} else {
 				timeAlreadyPass += 0.2f;
 				yield return new WaitForSeconds(0.2f);

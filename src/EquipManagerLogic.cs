@@ -5,7 +5,7 @@ using System.Collections.Generic;
 /// The equip screen. A click on a slot (EquipItemFrame) opens it, and the table under it lists what
 /// fits: every weapon for "mainWeaponSlot" and "secondWeaponSlot", the grenades for "grenadeSlot",
 /// the usable items for "itemSlot0", "itemSlot1" ... and the gear for "characterSlot". The cells buy
-/// and equip through it.
+/// and equip through it; the weapon manager opens the weapon pop-ups.
 /// </summary>
 public class EquipManagerLogic : MonoBehaviour {
 	public string lastForceSlotName = "mainWeaponSlot";
@@ -14,13 +14,13 @@ public class EquipManagerLogic : MonoBehaviour {
 	public WeaponManagerLogic weaponManagerLogic;
 	public TopBarLogic topBarLogic;
 	public UIGrid grid;
-	// Inactive templates, kept outside the grid: one cell of each kind, and the two pop-ups.
+	// Cell prefabs, one of each kind.
 	public GameObject weaponCell;
 	public GameObject itemCell;
 	public GameObject characterCell;
-	public GameObject buyConfirmObject;
-	public GameObject compareObject;
-	public Transform popupParent;
+	// The grenade slot's and then each item slot's icon and count; an empty slot shows neither.
+	public UISprite[] slotIcons;
+	public EuiqpItemNumController[] slotNums;
 
 	void Start(){
 		updateData();
@@ -48,7 +48,7 @@ public class EquipManagerLogic : MonoBehaviour {
 		}
 		if(lastForceSlotName.EndsWith("WeaponSlot")){
 			foreach(UserWeapon weapon in setting.weapons){
-				EquipTableWeaponCell cell = spawn(weaponCell, grid.transform).GetComponent<EquipTableWeaponCell>();
+				EquipTableWeaponCell cell = spawn(weaponCell, weapon.name).GetComponent<EquipTableWeaponCell>();
 				cell.manager = this;
 				cell.weapon = weapon;
 				cell.updateData();
@@ -60,7 +60,7 @@ public class EquipManagerLogic : MonoBehaviour {
 			gear.Add(config.goldenClip);
 			gear.Add(config.goldenBullet);
 			foreach(WeaponConfiguration.ShopItem item in gear){
-				EquipCharacterCell cell = spawn(characterCell, grid.transform).GetComponent<EquipCharacterCell>();
+				EquipCharacterCell cell = spawn(characterCell, item.altasName).GetComponent<EquipCharacterCell>();
 				cell.manager = this;
 				cell.characterItem = item;
 				cell.updateData();
@@ -70,7 +70,7 @@ public class EquipManagerLogic : MonoBehaviour {
 				? new WeaponConfiguration.ShopItem[]{config.normalGrenade, config.highGrenade, config.burnGrenade}
 				: new WeaponConfiguration.ShopItem[]{config.healthRecover, config.timeFreeze, config.headLargen, config.zombieAttractTarget};
 			foreach(WeaponConfiguration.ShopItem item in items){
-				EquipTableItemCell cell = spawn(itemCell, grid.transform).GetComponent<EquipTableItemCell>();
+				EquipTableItemCell cell = spawn(itemCell, item.altasName).GetComponent<EquipTableItemCell>();
 				cell.manager = this;
 				cell.item = item;
 				cell.equipAction = equipToSlot;
@@ -78,15 +78,23 @@ public class EquipManagerLogic : MonoBehaviour {
 			}
 		}
 		grid.Reposition();
+		for(int i = 0; i < slotNums.Length; i++){
+			PlayerConfiguration.EquipSlot slot = i == 0 ? setting.playerConfiguration.grenade : setting.playerConfiguration.itemSlots[i - 1];
+			WeaponConfiguration.ShopItem item = setting.GetItemWithId(slot.itemId);
+			slotIcons[i].enabled = item != null;
+			slotIcons[i].spriteName = item == null ? "" : item.altasName;
+			slotNums[i].setNum(item == null ? -1 : setting.getPackItemNum(item.id));
+		}
 		topBarLogic.updateUserInfo();
 	}
 
-	private GameObject spawn(GameObject template, Transform parent){
-		GameObject go = (GameObject)Instantiate(template);
-		go.transform.parent = parent;
+	// A cell in the grid, named after what it shows.
+	private GameObject spawn(GameObject prefab, string name){
+		GameObject go = (GameObject)Instantiate(prefab);
+		go.name = name;
+		go.transform.parent = grid.transform;
 		go.transform.localPosition = Vector3.zero;
 		go.transform.localScale = Vector3.one;
-		go.SetActive(true);
 		return go;
 	}
 
@@ -155,20 +163,13 @@ public class EquipManagerLogic : MonoBehaviour {
 	/// Asks whether to buy, unlock or upgrade the weapon; the weapon manager takes the answer.
 	/// </summary>
 	public void showBuyConfirm(UserWeapon weapon){
-		weaponManagerLogic.weapon = weapon;
-		WeaponBuyConfirmLogic confirm = spawn(buyConfirmObject, popupParent).GetComponent<WeaponBuyConfirmLogic>();
-		confirm.weaponManagerLogic = weaponManagerLogic;
-		confirm.weapon = weapon;
-		confirm.updateData();
+		weaponManagerLogic.showBuyConfirm(weapon);
 	}
 
 	/// <summary>
 	/// Compares the weapon in the open slot (left) with this one (right).
 	/// </summary>
 	public void ShowCompare(UserWeapon weapon){
-		EquipWeaponCompareManager compare = spawn(compareObject, popupParent).GetComponent<EquipWeaponCompareManager>();
-		compare.leftWeapon = lastForceSlotName == "secondWeaponSlot" ? GameSetting.GetInstance().secondWeapon : GameSetting.GetInstance().mainWeapon;
-		compare.rightWeapon = weapon;
-		compare.UpdateData();
+		weaponManagerLogic.showCompare(lastForceSlotName == "secondWeaponSlot" ? GameSetting.GetInstance().secondWeapon : GameSetting.GetInstance().mainWeapon, weapon);
 	}
 }

@@ -58,6 +58,8 @@ public class PlayerPropsManager : MonoBehaviour, IPlayerState, IZombieEnvironmen
 			if(userWeapon != null && userWeapon.ammo > 0){
 				weapon.bulletsPerClip = weapon.bulletsToReload = userWeapon.ammo;
 				weapon.damage = userWeapon.damage * damageRate;
+				weapon.fireRate = (float)userWeapon.fireRate;
+				weapon.reloadLastTime = (float)userWeapon.reloadRate;
 				int rest = hasGoldenClip ? 999 : userWeapon.restAmmo;
 				weapon.bulletsLeft = Mathf.Min(rest, weapon.bulletsPerClip);
 				weapon.ammo = rest - weapon.bulletsLeft;
@@ -103,6 +105,7 @@ public class PlayerPropsManager : MonoBehaviour, IPlayerState, IZombieEnvironmen
 			if(playerWeapons.weaponOrder[i].name == weaponName){
 				playerWeapons.SelectWeapon(i);
 				snipUIManager.OnChangeWeapon(weaponName);
+				snipUIManager.OnChangeFireRate(currentWeapon().fireRate);
 				shownClip = -1;
 			}
 		}

@@ -9,6 +9,15 @@ public class StoryController : MonoBehaviour, IStoryController {
 	private GameObject current;
 
 	void Awake(){
+		// Loaded without the map choosing its mission: the mission is the one this scene plays.
+		if(GameSetting.nextMission == null || GameSetting.nextMission.scene != Application.loadedLevelName){
+			foreach(StaticMissionContent.Mission m in GameSetting.GetInstance().staticMissionContent.missions){
+				if(m.scene == Application.loadedLevelName){
+					GameSetting.nextMission = m;
+					break;
+				}
+			}
+		}
 		foreach(GameObject story in stories){
 			if(current == null && GameSetting.nextMission != null && story.name == GameSetting.nextMission.name){
 				current = story;

@@ -1,17 +1,23 @@
 using UnityEngine;
 
 /// <summary>
-/// The weapon manager ("WeaponManagerLogic" of the weapon scene): shows one weapon, the one brought
-/// in LevelController.transmitObject or else the main weapon, and takes the answer of the buy
-/// confirmation (WeaponBuyConfirmLogic) opened for it.
+/// The weapon manager ("WeaponManagerLogic"): shows one weapon, the one brought in
+/// LevelController.transmitObject or else the main weapon, opens the buy confirmation and the
+/// comparison for it, buys its ammo, and takes the confirmation's answer. On the equip screen it
+/// shows nothing itself and answers for EquipManagerLogic.
 /// </summary>
 public class WeaponManagerLogic : MonoBehaviour {
 	public UserWeapon weapon;
 	public EquipManagerLogic equipManagerLogic;
+	public TopBarLogic topBarLogic;
 	public UILabel nameLabel;
 	public UILabel desLabel;
 	public UISprite weaponSprite;
 	public UIWeaponStarController star;
+	// Prefabs: the buy confirmation, the comparison and the flying "+ammo" label.
+	public GameObject buyConfirmObject;
+	public GameObject compareObject;
+	public GameObject flyingAmmoObject;
 
 	void Start(){
 		weapon = LevelController.GetInstance().transmitObject as UserWeapon;
@@ -21,26 +27,80 @@ public class WeaponManagerLogic : MonoBehaviour {
 		updateWeaponData(false);
 	}
 
-	/// <summary>
-	/// A weapon just bought or unlocked goes into the open weapon slot.
-	/// </summary>
-	public void OnEquip(){
-		equipManagerLogic.OnEquipWeapon(weapon);
-		updateWeaponData(false);
+	public void OnBuy(){
+		showBuyConfirm(weapon);
 	}
 
 	/// <summary>
-	/// Shows the weapon again; after an upgrade (changed) the equip table and top bar too.
+	/// The main weapon on the left, this one on the right.
+	/// </summary>
+	public void OnCompare(){
+		showCompare(GameSetting.GetInstance().mainWeapon, weapon);
+	}
+
+	/// <summary>
+	/// Ammo is bought only for an owned weapon; the bought rounds fly up from the manager.
+	/// </summary>
+	public void OnBuyAmmo(){
+		if(weapon.hasWeapon() && GameSetting.GetInstance().buyAmmo(weapon)){
+			spawn(flyingAmmoObject).GetComponent<WeaponFlyingAmmoController>().startAnim(weapon.buyAmmoCount, 1f);
+			updateWeaponData(true);
+		}
+	}
+
+	public void showBuyConfirm(UserWeapon weapon){
+		this.weapon = weapon;
+		WeaponBuyConfirmLogic confirm = spawn(buyConfirmObject).GetComponent<WeaponBuyConfirmLogic>();
+		confirm.weaponManagerLogic = this;
+		confirm.weapon = weapon;
+		confirm.updateData();
+	}
+
+	public void showCompare(UserWeapon left, UserWeapon right){
+		EquipWeaponCompareManager compare = spawn(compareObject).GetComponent<EquipWeaponCompareManager>();
+		compare.leftWeapon = left;
+		compare.rightWeapon = right;
+		compare.UpdateData();
+	}
+
+	private GameObject spawn(GameObject prefab){
+		GameObject go = (GameObject)Instantiate(prefab);
+		go.transform.parent = transform;
+		go.transform.localPosition = Vector3.zero;
+		go.transform.localScale = Vector3.one;
+		return go;
+	}
+
+	/// <summary>
+	/// A weapon just bought or unlocked goes into the open weapon slot of the equip screen, or else
+	/// becomes the main weapon.
+	/// </summary>
+	public void OnEquip(){
+		if(equipManagerLogic != null){
+			equipManagerLogic.OnEquipWeapon(weapon);
+			updateWeaponData(false);
+		}else{
+			GameSetting.GetInstance().mainWeapon = weapon;
+			updateWeaponData(true);
+		}
+	}
+
+	/// <summary>
+	/// Shows the weapon again; after a purchase (changed) the equip table or the top bar too.
 	/// </summary>
 	public void updateWeaponData(bool changed){
-		if(weapon != null){
+		if(weapon != null && nameLabel != null){
 			nameLabel.text = weapon.showName;
 			desLabel.text = WordManager.Trim(GameSetting.GetInstance().wordManager.GetWord(weapon.description));
 			weaponSprite.spriteName = weapon.name;
 			star.setStar(weapon.maxLevel, weapon.level);
 		}
 		if(changed){
-			equipManagerLogic.updateData();
+			if(equipManagerLogic != null){
+				equipManagerLogic.updateData();
+			}else{
+				topBarLogic.updateUserInfo();
+			}
 		}
 	}
 }
