@@ -9,16 +9,6 @@ public class GameEntry : MonoBehaviour {
 	public GameObject endlessSniperMenu;
 	public GameObject specialOffPopup;
 
-	/// <summary>
-	/// A new offer (GameSetting.checkSpecialOffTime) pops up once when the main menu opens.
-	/// </summary>
-	void Start(){
-		if(GameSetting.GetInstance().needPopupSpecialOff){
-			GameSetting.GetInstance().needPopupSpecialOff=false;
-			OnSpecialOff();
-		}
-	}
-
 	public void OnEndlessSniper(){
 		EndlessSniperMissionViewController menu=AddChild(endlessSniperMenu).GetComponent<EndlessSniperMissionViewController>();
 		menu.gameEntry=this;

@@ -60,6 +60,8 @@ public class SFSM_Sniper_Zombie : MonoBehaviour {
 		snipUIManager = playerPropsManager.snipUIManager;
 		yield return null;
 		snipUIManager.setStoryType(storyType, enemyType);
+		// The item slots depend on the enemy type (no medkit in a protect mission).
+		snipUIManager.updateData();
 		if(storyType == StoryType.Bunker){
 			snipUIManager.OnUpdateKillNum(0, sumZombie);
 		}

@@ -1,34 +1,187 @@
+// The endless sniper round (endless_sniper): a kill played through, then the rules it rests on.
+using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
-using Xunit.Abstractions;
 
 public class EndlessRoundTests
 {
-	readonly ITestOutputHelper o;
-	public EndlessRoundTests(ITestOutputHelper o) { this.o = o; }
+	static GameSetting gs { get { return GameSetting.GetInstance(); } }
+	static EndlessSniperController player { get { return GameObject.Find("EndlessSniperController").GetComponent<EndlessSniperController>(); } }
+	static EndlessSniperWeaponBehavior rifle { get { return player.currentEndlessSniperWeaponBehavior; } }
 
-	[Fact]
-	public void Debug1()
+	// A fresh save; setup changes it before the scene starts; waves=false leaves the round without generators.
+	static Host Round(Action setup = null, bool waves = true)
 	{
 		Host host = new Host(Path.GetTempFileName(), 1, new StringWriter());
-		GameSetting.GetInstance().refreshGameSetting();
+		gs.refreshGameSetting();
+		if (setup != null) setup();
 		host.Load("endless_sniper");
-		foreach (string l in File.ReadAllLines("/tmp/i3/round.txt"))
-		{
-			if (l.StartsWith("press Fire")) {
-				Camera c0 = Camera.main; RaycastHit h;
-				bool ok = Physics.Raycast(c0.transform.position, c0.transform.forward, out h, 100, 1 << 21);
-				o.WriteLine("pre " + (c0.transform.forward*1000) + " hit " + ok + " " + (ok ? h.collider.name + h.point : ""));
-				foreach (Collider cc in Object.FindObjectsOfType(typeof(Collider))) if (cc.gameObject.layer == 21) o.WriteLine("   col " + cc.name + " " + cc.enabled + " " + cc.transform.position + " " + cc.transform.lossyScale);
-			}
-			host.Command(l);
-			if (l.StartsWith("press Fire") || l.StartsWith("untouch")) {
-				Camera cam = Camera.main;
-				o.WriteLine(l + " t=" + Time.time + " cam " + cam.transform.position + " fwd " + (cam.transform.forward*1000));
-				foreach (GameObject z in GameObject.FindGameObjectsWithTag("Zombie")) o.WriteLine("  " + z.name + " " + z.transform.position + " hp " + z.GetComponent<FSMZombieAI>().hp + " " + z.GetComponent<FSMZombieAI>().stateMachine.currentState);
-			}
-			if (l.StartsWith("click Reload")) break;
-		}
+		if (!waves) GameObject.Find("Story").GetComponent<EndlessSniperSFSM>().state.eventList.Clear();
+		host.Frame();
+		return host;
+	}
+
+	[Fact]
+	public void ARoundPlaysUntilAZombieIsShotDeadAndTheKillIsCounted()
+	{
+		Host host = Round();
+		Assert.Contains("label WaveLabel: 1\nlabel AmmoLabel: 5/\nlabel Ammo2Label: 15\n", host.Show());
+		host.Run(3);
+		host.Command("click AimBtn");
+		EndlessSniperSFSM story = player.endlessSniperSFSM;
+		for (int i = 0; i < 10 && story.killZombieNum == 0; i++) { host.Command("press FireBtn"); host.Run(1.3f); }
+		Assert.Equal(1, story.killZombieNum);
+		Assert.Equal(2, story.headShotsNum);
+		Assert.Equal(3, rifle.bulletsLeft);
+		Assert.Contains("label KillNumLabel: 0/1\n", host.Show());
+		Assert.Equal(1000 + 100 + 200, gs.playerConfiguration.resource.cash);
+	}
+
+	[Fact]
+	public void ArmourTakesWholeHitsBeforeHealthAndDeathEndsTheRoundWithItsReward()
+	{
+		Host host = Round(() => gs.playerConfiguration.bulletProof.itemId = "300001", false);
+		EndlessSniperController c = player;
+		foreach (float hit in new[] { 30f, 30f, 30f }) c.ApplyDamage(new Damage(hit, null));
+		Assert.Equal(0, c.proofPoints);
+		Assert.Equal(70, c.hitPoints);
+		Assert.Equal(60, c.getDamageReceiveRate());
+		Assert.Contains("slider HealthSlider: 0.7\nslider ArmourSlider: 0\n", host.Show());
+		c.ApplyDamageFromLeft(new Damage(70, null));
+		Assert.True(c.isOver);
+		host.Run(4);
+		Assert.Equal("endlessSniperScore", Application.loadedLevelName);
+		MissionReward m = (MissionReward)LevelController.GetInstance().transmitObject;
+		Assert.Equal(1, m.wave);
+		Assert.Equal(106, m.lostHP);
+		Assert.Equal(1, gs.playerConfiguration.deaths);
+	}
+
+	[Theory]
+	[InlineData(1, 1, 9.9f, 3.033f, 0.52f, 5, 0, 0)]
+	[InlineData(10, 6, 9f, 5.648f, 0.7f, 155, 2, 1000)]
+	[InlineData(30, 9, 7f, 24.351f, 1.1f, 820, 6, 7000)]
+	[InlineData(100, 12, 0.001f, 213.319f, 2.5f, 5000, 20, 44500)]
+	public void WaveFormulas(int wave, int generators, float spawnGap, float hpRate, float attackRate, int waveCash, int bestGold, int bestCash)
+	{
+		new Host(Path.GetTempFileName(), 1, new StringWriter());
+		EndlessSniperSFSM s = new GameObject("Story").AddComponent<EndlessSniperSFSM>();
+		typeof(EndlessSniperSFSM).GetField("wave", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(s, wave);
+		Assert.Equal(generators, s.activeZombieGeneratorNum);
+		Assert.Equal(spawnGap, s.zombieDeltaTime, 3);
+		Assert.Equal(hpRate, s.hp_rate, 2);
+		Assert.Equal(attackRate, s.attack_Rate, 3);
+		Assert.Equal(wave * 3, s.waveExp);
+		Assert.Equal(new Resource(0, waveCash), s.waveResource);
+		Assert.Equal(new Resource(bestGold, bestCash), EndlessSniperSFSM.fWaveResource(wave));
+		Assert.Equal(wave, EndlessSniperSFSM.fWaveExp(wave));
+	}
+
+	[Fact]
+	public void AGeneratorIsDoneOnlyOnceAllItsZombiesAreSpawnedAndDead()
+	{
+		Host host = Round(null, false);
+		EndlessSniperZombieGenerator g = Host.Obj("G").AddComponent<EndlessSniperZombieGenerator>();
+		g.transform.position = new Vector3(0, 0, 20);
+		host.Frame();
+		int done = 0;
+		g.OnEventDone = e => done++;
+		g.num = 2; g.deltaTime = 2; g.zombieList = new[] { "MaleZombie", "nv_jiangshi" };
+		g.activeSZEvent();
+		host.Frame();
+		Assert.False(g.isDone);
+		g.GetComponentInChildren<FSMZombieAI>().OnBodyAttacked(10000);
+		host.Run(1.5f);
+		Assert.False(g.isDone);
+		host.Run(1);
+		Assert.Equal(2, g.transform.childCount);
+		Assert.Equal(1, g.aliveZombie());
+		host.Run(2);
+		Assert.False(g.isDone);
+		foreach (FSMZombieAI z in g.GetComponentsInChildren<FSMZombieAI>()) z.OnBodyAttacked(10000);
+		host.Run(1.5f);
+		Assert.True(g.isDone);
+		Assert.Equal(1, done);
+	}
+
+	[Fact]
+	public void AmmoSplitsIntoClipAndCarriedAndReloadFillsTheClipFromWhatIsCarried()
+	{
+		Host host = Round(() => gs.weaponWithName("Sniper").restAmmo = 7, false);
+		EndlessSniperWeaponBehavior w = rifle;
+		Assert.Equal(5, w.bulletsLeft);
+		Assert.Equal(2, w.ammo);
+		w.fireRate = 0.1f;
+		for (int i = 0; i < 4; i++) { w.Fire(); host.Run(1.1f); }
+		w.reload();
+		Assert.Equal(1, w.bulletsLeft);
+		host.Run(2);
+		Assert.Equal(3, w.bulletsLeft);
+		Assert.Equal(0, w.ammo);
+		w.reload();
+		for (int i = 0; i < 3; i++) { w.Fire(); host.Run(1.1f); }
+		w.Fire();
+		host.Run(2);
+		Assert.Equal(0, w.bulletsLeft);
+		Assert.True(w.showLuckAmmo);
+		Assert.Contains("label AmmoLabel: 0/\nlabel Ammo2Label: 0\n", host.Show());
+		w.saveWeaponAmmo();
+		Assert.Equal(0, gs.weaponWithName("Sniper").restAmmo);
+	}
+
+	[Theory]
+	[InlineData(1000, "", 0, true)]
+	[InlineData(99, "", 0, false)]
+	[InlineData(1000, "500001", 0, false)]
+	[InlineData(1000, "", 999, false)]
+	public void BuyingAmmoTakesCashUnlessShortGoldenClipOrFull(int cash, string goldenClip, int carried, bool bought)
+	{
+		Host host = Round(() => { gs.playerConfiguration.resource = new Resource(0, cash); gs.playerConfiguration.goldenClip.itemId = goldenClip; }, false);
+		if (carried > 0) rifle.ammo = carried;
+		host.Command("click BuyAmmoBtn");
+		Assert.Equal(bought ? 40 : 20, gs.weaponWithName("Sniper").restAmmo);
+		Assert.Equal(bought ? cash - 100 : cash, gs.playerConfiguration.resource.cash);
+		string screen = host.Show();
+		Assert.Equal(bought, screen.Contains("label Ammo2Label: 35\n") && screen.Contains("label FlyingGoldLabel: -100\n"));
+	}
+
+	[Fact]
+	public void AZombiePreparesStrikesOncePerSwingReloadsFlinchesAndDies()
+	{
+		Host host = Round(null, false);
+		FSMZombieAI z = ((GameObject)UnityEngine.Object.Instantiate(Resources.Load("Zombies/nan_jiangshi"), new Vector3(0, 0, 3), Quaternion.Euler(0, 180, 0))).GetComponent<FSMZombieAI>();
+		z.gameObject.SetActive(true);
+		host.Frame();
+		z.attackRange = 6; z.attackReloadTime = 1;
+		ZombieAttackState attack = (ZombieAttackState)z.states["attack"];
+		Func<string> inner = () => attack.innerStateMachine.currentState.GetType().Name;
+		host.Frames(2);
+		Assert.Same(attack, z.stateMachine.currentState);
+		Assert.Equal("PrepareState", inner());
+		host.Run(0.6f);
+		Assert.Equal("AttackState", inner());
+		Assert.Equal(0, player.damageHasReceived);
+		host.Run(0.6f);
+		Assert.Equal("AttackState", inner());
+		Assert.Equal(z.attackPoint, player.damageHasReceived);
+		host.Run(0.5f);
+		Assert.Equal("ReloadState", inner());
+		host.Run(1f);
+		Assert.Equal("PrepareState", inner());
+		Assert.Equal(z.attackPoint, player.damageHasReceived);
+		z.OnBodyAttacked(1);
+		Assert.Same(z.states["hit"], z.stateMachine.currentState);
+		host.Run(0.6f);
+		Assert.NotSame(z.states["hit"], z.stateMachine.currentState);
+		z.GetComponentInChildren<ZombieHead>().SendMessage("ApplyDamage", z.hp / 2);
+		Assert.Same(z.states["die"], z.stateMachine.currentState);
+		Assert.False(z.isLive);
+		Assert.Equal(1, player.endlessSniperSFSM.killZombieNum);
+		Assert.Equal(1, player.endlessSniperSFSM.headShotsNum);
+		Assert.False(z.GetComponentInChildren<ZombieBody>().GetComponent<Collider>().enabled);
+		host.Run(3.1f);
+		Assert.True(z == null);
 	}
 }

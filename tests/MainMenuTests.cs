@@ -65,10 +65,10 @@ public class MainMenuTests
 	{
 		GameSetting gs = Start(0);
 		gs.playerConfiguration.completeMissionsCount = 10;
-		gs.playerConfiguration.specialOffDurationMin = 0;
 		gs.checkSpecialOffTime();
 		host.Load("GamePanel");
 		host.Frame();
+		host.Command("click SpecialOff");
 		Assert.Contains("sprite OfferImage: 1\n", host.Show());
 		host.Command("click OfferBuyBtn");
 		Assert.Equal(new Resource(180, 1000), gs.playerConfiguration.resource);

@@ -174,13 +174,17 @@ public static class StoryMissionScene
 		return w;
 	}
 
-	// A zombie placed in the story, facing the player: its clips (idle and walk loop), a renderer, body box and head sphere at bodyY.
+	// A zombie placed in the story, facing the player: its clips (idle and walk loop; attacks strike halfway), a renderer, body box and head sphere at bodyY.
 	static T Zombie<T>(string name, GameObject story, Vector3 position, float bodyY, params string[] clips) where T : Component
 	{
 		GameObject z = Host.Obj(name, story, typeof(Animation), typeof(Renderer));
 		z.tag = "Zombie"; z.layer = 21;
 		z.transform.position = position; z.transform.rotation = Quaternion.Euler(0, 180, 0);
-		foreach (string c in clips) z.GetComponent<Animation>().AddClip(c, 1f, c.EndsWith("idle") || c.EndsWith("walk") || c.EndsWith("shamble") ? WrapMode.Loop : WrapMode.Once);
+		foreach (string c in clips)
+		{
+			AnimationClip clip = z.GetComponent<Animation>().AddClip(c, 1f, c.EndsWith("idle") || c.EndsWith("walk") || c.EndsWith("shamble") ? WrapMode.Loop : WrapMode.Once);
+			if (c.Contains("attack")) clip.AddEvent(new AnimationEvent { functionName = "attackTarget", time = 0.5f });
+		}
 		GameObject body = Host.Obj("Body", z, typeof(BoxCollider), typeof(ZombieBody));
 		body.tag = "ZombieBody"; body.transform.localPosition = new Vector3(0, bodyY, 0);
 		body.GetComponent<BoxCollider>().size = new Vector3(0.8f, 1.2f, 0.5f);

@@ -6,10 +6,20 @@ namespace UnityEngine
 {
 	public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
 
+	// A message sent to the animated object when its clip passes time: the string, else the float, else the int parameter.
+	public class AnimationEvent
+	{
+		public string functionName, stringParameter;
+		public float time, floatParameter;
+		public int intParameter;
+	}
+
 	public class AnimationClip : Object
 	{
 		public float length;
 		public WrapMode wrapMode;
+		internal List<AnimationEvent> events = new List<AnimationEvent>();
+		public void AddEvent(AnimationEvent e) { events.Add(e); }
 		public AnimationClip() { }
 		public AnimationClip(string name, float length, WrapMode wrapMode = WrapMode.Default) { this.name = name; this.length = length; this.wrapMode = wrapMode; }
 	}
@@ -56,12 +66,23 @@ namespace UnityEngine
 		public void PlayQueued(string name) { if (isPlaying) queued.Add(name); else Play(name); }
 		static void StopState(AnimationState s) { s.enabled = false; s.time = 0f; }
 
+		// The events passed between from and the state's time; a looping clip passes them each round.
+		void Fire(AnimationState s, float from)
+		{
+			bool loop = s.wrapMode == WrapMode.Loop || s.wrapMode == WrapMode.PingPong;
+			foreach (AnimationEvent e in s.clip.events.ToArray())
+				for (float t = loop && s.length > 0f ? e.time + Mathf.Floor((from - e.time) / s.length + 1f) * s.length : e.time; t > from && t <= s.time; t += s.length > 0f && loop ? s.length : float.MaxValue)
+					gameObject.SendMessage(e.functionName, e.stringParameter ?? (e.floatParameter != 0f ? (object)e.floatParameter : e.intParameter));
+		}
+
 		internal override void EngineUpdate()
 		{
 			foreach (AnimationState s in states)
 			{
 				if (!s.enabled) continue;
+				float from = s.time;
 				s.time += Time.deltaTime * s.speed;
+				Fire(s, from);
 				if ((s.wrapMode == WrapMode.Default || s.wrapMode == WrapMode.Once) && (s.speed >= 0f ? s.time >= s.length : s.time <= 0f)) StopState(s);
 			}
 			if (queued.Count > 0 && !isPlaying) { string n = queued[0]; queued.RemoveAt(0); Play(n); }
