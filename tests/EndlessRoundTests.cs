@@ -18,7 +18,7 @@ public class EndlessRoundTests
 		gs.refreshGameSetting();
 		if (setup != null) setup();
 		host.Load("endless_sniper");
-		if (!waves) GameObject.Find("Story").GetComponent<EndlessSniperSFSM>().state.eventList.Clear();
+		if (!waves) player.endlessSniperSFSM.state.eventList.Clear();
 		host.Frame();
 		return host;
 	}
@@ -29,7 +29,7 @@ public class EndlessRoundTests
 		Host host = Round();
 		Assert.Contains("label WaveLabel: 1\nlabel AmmoLabel: 5/\nlabel Ammo2Label: 15\n", host.Show());
 		host.Run(3);
-		host.Command("click AimBtn");
+		Assert.Contains("sprite ScopeSprite: scope\n", host.Show());
 		EndlessSniperSFSM story = player.endlessSniperSFSM;
 		for (int i = 0; i < 10 && story.killZombieNum == 0; i++) { host.Command("press FireBtn"); host.Run(1.3f); }
 		Assert.Equal(1, story.killZombieNum);

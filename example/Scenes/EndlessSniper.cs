@@ -58,6 +58,8 @@ public static class EndlessSniperScene
 			g.transform.rotation = Quaternion.Euler(0, 180, 0);
 			sfsm.state.eventList.Add(g);
 		}
+		story.SetActive(false);
+		Host.Add<EndlessSniperStoryController>("EndlessSniperStoryController").storyObject = story;
 
 		BuildHud(c, look);
 	}
