@@ -1,8 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The scene object "BulletController" that all weapons share; EndlessSniperWeaponBehavior makes it
-/// when the scene lacks it.
+/// The "BulletController" object that all weapons share.
 /// </summary>
 public class BulletController : MonoBehaviour {
 }

@@ -13,10 +13,9 @@ public class BurnGrenade : Grenade {
 	}
 
 	protected override void Explode() {
-		if (burst()) {
-			if (rigidbody != null) {
-				rigidbody.isKinematic = true;
-			}
+		if (!exploded) {
+			exploded = true;
+			rigidbody.isKinematic = true;
 			StartCoroutine(burn());
 		}
 	}

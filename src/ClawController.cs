@@ -1,8 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Shows claw marks on the left or right of the screen when a zombie scratches from that side,
-/// then fades them out.
+/// Shows claw marks on the side a zombie scratches from, then fades them out.
 /// </summary>
 public class ClawController : MonoBehaviour {
 	public UISprite leftClaw;

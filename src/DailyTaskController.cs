@@ -1,8 +1,7 @@
 using System;
 
 /// <summary>
-/// Counts today's missions completed, headshots and zombie kills; the counts start again from 0
-/// on a new calendar day. They are kept in the player configuration.
+/// Counts today's missions completed, headshots and zombie kills; a new day starts from 0.
 /// </summary>
 public class DailyTaskController {
 	

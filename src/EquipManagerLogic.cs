@@ -2,10 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// The equip screen. A click on a slot (EquipItemFrame) opens it, and the table under it lists what
-/// fits: every weapon for "mainWeaponSlot" and "secondWeaponSlot", the grenades for "grenadeSlot",
-/// the usable items for "itemSlot0", "itemSlot1" ... and the gear for "characterSlot". The cells buy
-/// and equip through it; the weapon manager opens the weapon pop-ups.
+/// The equip screen: a click on a slot (EquipItemFrame) opens it, and the table lists what fits it.
 /// </summary>
 public class EquipManagerLogic : MonoBehaviour {
 	public string lastForceSlotName = "mainWeaponSlot";

@@ -1,6 +1,5 @@
 /// <summary>
-/// The boss: five times the health after level and wave scaling; its blow lands at 30% of the
-/// swing (ZombieAttackState).
+/// The boss: five times the health after level and wave scaling.
 /// </summary>
 public class FSMBossAI : FSMZombieAI {
 	protected override void initZombieProps() {

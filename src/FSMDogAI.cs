@@ -1,6 +1,5 @@
 /// <summary>
-/// The dog: runs 2.5 times as fast (3 against 1.2), bites with a plain ApplyDamage, which the
-/// player shows as a bite, never flinches, and aims its run only once (ZombieWalkState).
+/// The dog: runs 2.5 times as fast, bites with a plain ApplyDamage and never flinches.
 /// </summary>
 public class FSMDogAI : FSMZombieAI {
 	public override float getSpeed() {

@@ -4,9 +4,7 @@ using UnityEngine;
 using Random = UnityEngine.Random;
 
 /// <summary>
-/// A zombie run by a state machine (idle, walk, attack, hit, die, freeWalk) on ZombieAIV2's rules:
-/// health grows with the player's level and the wave, head hits count double, a decoy pulls it and
-/// the time freeze slows it.
+/// A zombie run by a state machine (idle, walk, attack, hit, die, freeWalk) on ZombieAIV2's rules.
 /// </summary>
 public class FSMZombieAI : MonoBehaviour {
 	public enum AttackDirection { unknow, left, right }
@@ -41,7 +39,7 @@ public class FSMZombieAI : MonoBehaviour {
 	protected Shader shaderDissolve;
 	protected GameObject storyGameObject;
 	protected IStoryController iStoryController;
-	protected new Animation animation;
+	protected Animation animation;
 	protected Transform followTarget;
 	protected ZombieHead zombieHead;
 	protected ZombieBody zombieBody;

@@ -1,16 +1,11 @@
 using UnityEngine;
-using System.Collections;
 using System.Collections.Generic;
 
 /// <summary>
 /// Moves between levels over Application.LoadLevel and keeps a stack of the levels left, for
-/// backLastLevel. It lives on its own object that survives level loads; transmitObject carries a
-/// value (a weapon, a MissionReward) over to the next level.
+/// backLastLevel; transmitObject carries a value over to the next level.
 /// </summary>
 public class LevelController : MonoBehaviour {
-	// The light level shown while a heavy one is loaded after it.
-	public const string LOADING_SCEN = "Loading";
-
 	private static LevelController instance;
 
 	public object transmitObject;
@@ -30,9 +25,9 @@ public class LevelController : MonoBehaviour {
 		Application.LoadLevel(name);
 	}
 
+	// The level loaded shows its own loading cover.
 	public void loadLevelWithLoadingScen(string name) {
-		pushCurrentLevel();
-		StartCoroutine(loadThroughLoadingScen(name));
+		loadLevel(name);
 	}
 
 	/// <summary>
@@ -44,8 +39,7 @@ public class LevelController : MonoBehaviour {
 	}
 
 	public void loadLevelWithClearAndLoadingScen(string name) {
-		levels.Clear();
-		StartCoroutine(loadThroughLoadingScen(name));
+		loadLevelWithClearStack(name);
 	}
 
 	/// <summary>
@@ -61,16 +55,5 @@ public class LevelController : MonoBehaviour {
 		if (Application.loadedLevelName.Length > 0) {
 			levels.Push(Application.loadedLevelName);
 		}
-	}
-
-	/// <summary>
-	/// Shows the loading level for a frame, when there is one, then loads the level asked for.
-	/// </summary>
-	private IEnumerator loadThroughLoadingScen(string name) {
-		if (Application.CanStreamedLevelBeLoaded(LOADING_SCEN)) {
-			Application.LoadLevel(LOADING_SCEN);
-			yield return null;
-		}
-		Application.LoadLevel(name);
 	}
 }

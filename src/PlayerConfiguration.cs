@@ -1,6 +1,5 @@
 /// <summary>
-/// The saved player: settings, progress, equipment slots and counters. Read from the bundled
-/// player text or from PlayerPrefs by LitJson and written back by GameSetting.save().
+/// The saved player: settings, progress, equipment slots and counters.
 /// </summary>
 public class PlayerConfiguration {
 	

@@ -2,10 +2,8 @@ using UnityEngine;
 using System.Collections;
 
 /// <summary>
-/// The story player ("!!!FPS Player Main", parent of the FPSPlayer): passes the HUD's buttons on to
-/// the FPS player and its weapons, keeps the HUD's health, ammo and weapon current, and uses the
-/// items, whose effects the zombies read through IZombieEnvironment. EndlessSniperController is its
-/// endless twin.
+/// The story player ("!!!FPS Player Main"): passes the HUD's buttons on to the FPS player and
+/// uses the items; EndlessSniperController is its endless twin.
 /// </summary>
 public class PlayerPropsManager : MonoBehaviour, IPlayerState, IZombieEnvironment {
 	private const float THROW_ZOMBIE_TARGET_START_DISTANCE = 8;
@@ -15,8 +13,7 @@ public class PlayerPropsManager : MonoBehaviour, IPlayerState, IZombieEnvironmen
 	public int healthRecoverPoint = 100;
 	public float timeFreezeDuration = 10;
 	public float headLargenTime = 10;
-	public bool isHeadLarge = false;
-	public float lastUseItemTime;
+	private float lastUseItemTime;
 	public AudioClip addHpAudio;
 	public AudioClip timeFreezeAudio;
 	public AudioClip headLargenAudio;
@@ -41,9 +38,7 @@ public class PlayerPropsManager : MonoBehaviour, IPlayerState, IZombieEnvironmen
 	}
 
 	/// <summary>
-	/// Each weapon is loaded from its saved rounds (a full clip when there are enough, the rest
-	/// carried; 999 carried with a golden clip), a golden bullet adds 30% damage, and the main
-	/// weapon, else the second, is taken up.
+	/// Loads each weapon from its saved rounds (999 with a golden clip; a golden bullet adds 30%).
 	/// </summary>
 	void Start(){
 		setting = GameSetting.GetInstance();
@@ -280,9 +275,8 @@ public class PlayerPropsManager : MonoBehaviour, IPlayerState, IZombieEnvironmen
 	/// Zombie heads are twice their size for headLargenTime; it cannot be used again meanwhile.
 	/// </summary>
 	public void useHeadLargen(){
-		if(!isHeadLarge && useItem(setting.weaponConfiguration.headLargen)){
+		if(headLargenRate <= 1 && useItem(setting.weaponConfiguration.headLargen)){
 			playSound(headLargenAudio);
-			isHeadLarge = true;
 			headLargenRate = HEAD_LARGEN_RATE;
 			StartCoroutine(recoverZombieHeadLarger());
 		}
@@ -290,7 +284,6 @@ public class PlayerPropsManager : MonoBehaviour, IPlayerState, IZombieEnvironmen
 
 	IEnumerator recoverZombieHeadLarger(){
 		yield return new WaitForSeconds(headLargenTime);
-		isHeadLarge = false;
 		headLargenRate = 1;
 	}
 
@@ -306,11 +299,7 @@ public class PlayerPropsManager : MonoBehaviour, IPlayerState, IZombieEnvironmen
 		throwGrenade(setting.weaponConfiguration.burnGrenade, "Prefabs/grenades_3", 300, setting.weaponConfiguration.burnGrenade.damage);
 	}
 
-	/// <summary>
-	/// Throws the grenade from beside the player along the weapons' facing, 2000 forward and up
-	/// upward; the sideways push -1/(0.02 t) comes from the flight time
-	/// t = 0.001 up + sqrt((0.01 up)^2 + 20 (5 + h)) / 10 at weapon height h, as in the endless twin.
-	/// </summary>
+	// Thrown along the weapons' facing with the endless twin's force.
 	private void throwGrenade(WeaponConfiguration.ShopItem item, string prefab, float up, float damage){
 		if(!useItem(item)){
 			return;
@@ -377,15 +366,9 @@ public class PlayerPropsManager : MonoBehaviour, IPlayerState, IZombieEnvironmen
 		return false;
 	}
 
-	#region IPlayerState implementation
-	public Vector3 position {
-		get { return fpsPlayer.transform.position; }
-		set { }
-	}
-
+	#region IPlayerState implementation and the state the HUD reads
 	public string enemyTag {
 		get { return "Player"; }
-		set { }
 	}
 
 	/// <summary>

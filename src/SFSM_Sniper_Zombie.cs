@@ -3,10 +3,8 @@ using System.Collections;
 using System.Collections.Generic;
 
 /// <summary>
-/// Runs one story mission. Its states start their events (zombie generators) one after another,
-/// and kills, headshots and cash are counted as the zombies report them. A Bunker mission is won
-/// at sumZombie kills, a KillAll mission once every event is done, within missionTime when that
-/// is set; the player's death loses either. EndlessSniperSFSM is its endless twin.
+/// Runs one story mission: its states start their events one after another. A Bunker mission is won
+/// at sumZombie kills, a KillAll one when all events are done (within missionTime if set).
 /// </summary>
 public class SFSM_Sniper_Zombie : MonoBehaviour {
 	public enum StoryType {
@@ -39,8 +37,6 @@ public class SFSM_Sniper_Zombie : MonoBehaviour {
 	public bool isOver = false;
 	public int killZombieNum;
 	public int headShotsNum;
-	public int cashRewards;
-	public int headshotCashRewards;
 	public int exp;
 	public float startTime;
 
@@ -113,7 +109,6 @@ public class SFSM_Sniper_Zombie : MonoBehaviour {
 	}
 
 	public void addCash(int cash){
-		cashRewards += cash;
 		GameSetting.GetInstance().addCash(cash);
 	}
 
@@ -125,7 +120,6 @@ public class SFSM_Sniper_Zombie : MonoBehaviour {
 			cash = 0;
 		}
 		headShotsNum++;
-		headshotCashRewards += cash;
 		GameSetting.GetInstance().addCash(cash);
 		GameSetting.GetInstance().dailyTaskController.addTaskRecord(DailyTaskController.Type.HEADSHOT);
 		snipUIManager.ShowHeadShot(cash);
@@ -162,9 +156,7 @@ public class SFSM_Sniper_Zombie : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Ends the mission once: the player is locked, kills, headshots and experience are added to the
-	/// player, a won mission is completed (GameSetting.nextMission moves on to the one after it) and
-	/// a lost one counts a death; 3.5 seconds later the menu is loaded.
+	/// Ends the mission once: saves its counts to the player and loads the menu 3.5 seconds later.
 	/// </summary>
 	private void finish(bool success){
 		if(isOver){

@@ -5,8 +5,6 @@ using UnityEngine;
 /// marks it done, which ends it, and then calls OnEventDone.
 /// </summary>
 public class SZEvent : MonoBehaviour {
-	static int lastID;
-
 	public int _fkInstanceID;
 	public GameObject mission;
 	public float endTime;
@@ -30,9 +28,7 @@ public class SZEvent : MonoBehaviour {
 	}
 
 	public void activeSZEvent() {
-		if (_fkInstanceID == 0) {
-			_fkInstanceID = ++lastID;
-		}
+		_fkInstanceID = GetInstanceID();
 		isRunning = true;
 		OnEventStart();
 	}

@@ -1,9 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Fills the slider on this object from startValue to endValue over duration seconds once
-/// startAnimation is set. Each whole unit past 1 is a level gained: the bar fills up, starts
-/// again from empty and ends at the fraction of the new level (a whole number shows full).
+/// Fills the slider from startValue to endValue over duration once startAnimation is set; each whole
+/// unit past 1 is a level gained, so the bar starts again from empty.
 /// </summary>
 public class SlideBarValueAnimation : MonoBehaviour {
 	public float startValue;

@@ -2,8 +2,7 @@ using UnityEngine;
 using LitJson;
 
 /// <summary>
-/// The story missions from the bundled snip_zombie_mission text, in map order;
-/// playerConfiguration.missionPrecess keeps one completion flag for each.
+/// The story missions from snip_zombie_mission, in map order.
 /// </summary>
 public class StaticMissionContent {
 	
@@ -15,7 +14,6 @@ public class StaticMissionContent {
 	
 	public Mission[] missions;
 	
-	// Built while the setting itself is loading, so it is handed in rather than fetched.
 	public StaticMissionContent(GameSetting setting){
 		TextAsset text=Resources.Load(GameSetting.RES_TEXT_ZOMBIE_MISSION, typeof(TextAsset)) as TextAsset;
 		if(text==null){

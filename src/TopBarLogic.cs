@@ -1,8 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The menus' top bar (the "Top" object): the player's gold and cash, shown again on updateUserInfo
-/// after anything is bought or given.
+/// The menus' top bar: the player's gold and cash.
 /// </summary>
 public class TopBarLogic : MonoBehaviour {
 	public UILabel goldLabel;

@@ -1,17 +1,10 @@
 using UnityEngine;
 
 /// <summary>
-/// Shows a button's pressed art while it is held. The button's sprite is named as this object
-/// (EquipCharacterCell renames it with the art it sets); the pressed sprite adds pressedSuffix.
+/// Shows the button's art named as this object, with "_press" added while it is held.
 /// </summary>
 public class UIButtonPressState : MonoBehaviour {
-	public UISprite target;
-	public string pressedSuffix = "_press";
-
 	void OnPress(bool isPressed){
-		if(target == null){
-			target = GetComponentInChildren<UISprite>();
-		}
-		target.spriteName = isPressed ? name + pressedSuffix : name;
+		GetComponentInChildren<UISprite>().spriteName = isPressed ? name + "_press" : name;
 	}
 }

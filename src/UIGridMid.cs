@@ -1,13 +1,10 @@
 using UnityEngine;
 
 /// <summary>
-/// A grid whose row is centred on its own position: Reposition spaces the active children
-/// cellWidth apart (or cellHeight apart, top down, when vertical) around the middle.
+/// A row centred on its own position: Reposition spaces the active children cellWidth apart.
 /// </summary>
 public class UIGridMid : MonoBehaviour {
 	public float cellWidth = 100f;
-	public float cellHeight = 100f;
-	public bool vertical;
 
 	public void Reposition(){
 		int n = 0;
@@ -23,7 +20,7 @@ public class UIGridMid : MonoBehaviour {
 				continue;
 			}
 			float offset = k - (n - 1) / 2f;
-			t.localPosition = vertical ? new Vector3(0, -offset * cellHeight, t.localPosition.z) : new Vector3(offset * cellWidth, 0, t.localPosition.z);
+			t.localPosition = new Vector3(offset * cellWidth, 0, t.localPosition.z);
 			k++;
 		}
 	}

@@ -1,6 +1,5 @@
 /// <summary>
-/// The saved inventory: items by id with their count, and owned weapons with their level and
-/// carried ammo.
+/// The saved inventory: items and owned weapons by id.
 /// </summary>
 public class UserPack {
 	

@@ -1,10 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The weapon manager ("WeaponManagerLogic"): shows one weapon, the one brought in
-/// LevelController.transmitObject or else the main weapon, opens the buy confirmation and the
-/// comparison for it, buys its ammo, and takes the confirmation's answer. On the equip screen it
-/// shows nothing itself and answers for EquipManagerLogic.
+/// The weapon manager: shows the weapon in LevelController.transmitObject (else the main one), opens
+/// its pop-ups and buys its ammo; on the equip screen it only opens the pop-ups.
 /// </summary>
 public class WeaponManagerLogic : MonoBehaviour {
 	public UserWeapon weapon;
@@ -29,13 +27,6 @@ public class WeaponManagerLogic : MonoBehaviour {
 
 	public void OnBuy(){
 		showBuyConfirm(weapon);
-	}
-
-	/// <summary>
-	/// The main weapon on the left, this one on the right.
-	/// </summary>
-	public void OnCompare(){
-		showCompare(GameSetting.GetInstance().mainWeapon, weapon);
 	}
 
 	/// <summary>
@@ -72,8 +63,7 @@ public class WeaponManagerLogic : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// A weapon just bought or unlocked goes into the open weapon slot of the equip screen, or else
-	/// becomes the main weapon.
+	/// A weapon just bought goes into the open slot of the equip screen, else becomes the main one.
 	/// </summary>
 	public void OnEquip(){
 		if(equipManagerLogic != null){

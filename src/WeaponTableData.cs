@@ -2,8 +2,7 @@ using UnityEngine;
 using LitJson;
 
 /// <summary>
-/// The weapon table from the bundled snip_zombie_weapon text: one row for each level of each
-/// weapon, levels counted from 0.
+/// The weapon table from snip_zombie_weapon: one row for each level (from 0) of each weapon.
 /// </summary>
 public class WeaponTableData {
 	

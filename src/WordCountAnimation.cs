@@ -1,8 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Counts the label on this object from startNum up to endNum over duration seconds once
-/// startAnimation is set; until then the label shows startNum.
+/// Counts the label from startNum up to endNum over duration once startAnimation is set.
 /// </summary>
 public class WordCountAnimation : MonoBehaviour {
 	public int startNum;

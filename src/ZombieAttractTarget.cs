@@ -6,12 +6,11 @@ using System.Collections;
 /// blows wear down its hp; at 0, or when a wave ends, it dies and the player drops it.
 /// </summary>
 public class ZombieAttractTarget : MonoBehaviour {
-	public const string TAG = "npc_follow_target";
 	public float hp = 100;
 	private bool isDead;
 
 	void Awake() {
-		gameObject.tag = TAG;
+		gameObject.tag = "npc_follow_target";
 	}
 
 	public void ApplyDamage(Damage d) {
@@ -32,10 +31,7 @@ public class ZombieAttractTarget : MonoBehaviour {
 		ApplyDamage(d);
 	}
 
-	/// <summary>
-	/// Untags itself so it is not found again, lets the player retarget the zombies, and is removed
-	/// a frame later.
-	/// </summary>
+	// Untagged so it is not found again; the player retargets the zombies.
 	public IEnumerator die() {
 		if (isDead) {
 			yield break;
@@ -44,17 +40,8 @@ public class ZombieAttractTarget : MonoBehaviour {
 		hp = 0;
 		gameObject.tag = "Untagged";
 		GameObject player = GameObject.Find("!!!FPS Player Main");
-		if (player == null) {
-			player = GameObject.Find("EndlessSniperController");
-		}
 		if (player != null) {
-			IZombieEnvironment environment = player.GetComponent<PlayerPropsManager>();
-			if (environment == null) {
-				environment = player.GetComponent<EndlessSniperController>();
-			}
-			if (environment != null && environment.zombieAttractTarget == this) {
-				player.SendMessage("OnZombieAttractTargetDie");
-			}
+			player.SendMessage("OnZombieAttractTargetDie");
 		}
 		yield return null;
 		Destroy(gameObject);

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The head's hit collider: a shot's ApplyDamage goes to the zombie above it as head damage
-/// (ZombieFlyAI takes every hit on its body). It grows while the head-largen item works.
+/// The head's hit collider: a shot's ApplyDamage goes to the zombie above it as head damage.
+/// It grows while the head-largen item works.
 /// </summary>
 public class ZombieHead : MonoBehaviour {
 	private Vector3 originalScale;
@@ -32,22 +32,6 @@ public class ZombieHead : MonoBehaviour {
 	}
 
 	void ApplyDamage(float damage){
-		for(Transform t = transform; t != null; t = t.parent){
-			FSMZombieAI fsmZombieAI = t.GetComponent<FSMZombieAI>();
-			if(fsmZombieAI != null){
-				fsmZombieAI.OnHeadAttacked(damage);
-				return;
-			}
-			ZombieAIV2 zombieAIV2 = t.GetComponent<ZombieAIV2>();
-			if(zombieAIV2 != null){
-				zombieAIV2.OnHeadAttacked(damage);
-				return;
-			}
-			ZombieFlyAI zombieFlyAI = t.GetComponent<ZombieFlyAI>();
-			if(zombieFlyAI != null){
-				zombieFlyAI.OnBodyAttacked(damage);
-				return;
-			}
-		}
+		SendMessageUpwards("OnHeadAttacked", damage);
 	}
 }

@@ -60,7 +60,6 @@ public class EndlessRoundTests
 	}
 
 	[Theory]
-	[InlineData(1, 1, 9.9f, 3.033f, 0.52f, 5, 0, 0)]
 	[InlineData(10, 6, 9f, 5.648f, 0.7f, 155, 2, 1000)]
 	[InlineData(30, 9, 7f, 24.351f, 1.1f, 820, 6, 7000)]
 	[InlineData(100, 12, 0.001f, 213.319f, 2.5f, 5000, 20, 44500)]

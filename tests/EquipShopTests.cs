@@ -123,20 +123,13 @@ public class EquipShopTests
 		Assert.False(Active("Sniper/CompareBtn") || Active("SVD/CompareBtn"));
 	}
 
-	[Theory]
-	[InlineData("LeftAccBg", 164)]
-	[InlineData("LeftAccBar", 132)]
-	[InlineData("LeftFireBg", 100)]
-	[InlineData("LeftFireBar", 68)]
-	[InlineData("RightAccBg", 140)]
-	[InlineData("RightAccBar", 108)]
-	[InlineData("RightFireBg", 164)]
-	[InlineData("RightFireBar", 132)]
-	public void CompareSizesEachBarToItsWeaponsTopLevel(string bar, float width)
+	[Fact]
+	public void CompareSizesEachBarToItsWeaponsTopLevel()
 	{
 		Open("GamePanel");
 		host.Command("click SVD/CompareBtn");
 		Assert.Contains("label LeftName: M24\nlabel LeftDamage: 0.4\nlabel RightName: SVD\n", host.Show());
-		Assert.Equal(width, Width(bar));
+		Assert.Equal(new[] { 164f, 132f, 100f, 68f, 140f, 108f, 164f, 132f }, System.Array.ConvertAll(new[] { "LeftAccBg", "LeftAccBar",
+			"LeftFireBg", "LeftFireBar", "RightAccBg", "RightAccBar", "RightFireBg", "RightFireBar" }, Width));
 	}
 }

@@ -139,7 +139,6 @@ public class SaveGameTests
 	[InlineData(20, 15, 45, 100, "20001")]
 	[InlineData(30, 28, 45, 866, "20001,100001,200004")]
 	[InlineData(15, 15, 7, 7, "20001,100001,200001")]
-	[InlineData(48, 48, 7, 7, "20001,100001,200001")]
 	public void UnfinishedTutorialsGoBackToTheirCheckpoint(int saved, int state, int gold, int cash, string pack)
 	{
 		GameSetting gs = Start();

@@ -39,7 +39,7 @@ public class StoryMissionTests
 		Host host = Start("sniper_zombie_1");
 		SFSM_Sniper_Zombie story = Find<SFSM_Sniper_Zombie>("mission1");
 		ZombieAIV2 walker = Find<ZombieAIV2>("MaleZombie");
-		for (int i = 0; i < 8 && story.killZombieNum == 0; i++)
+		for (int i = 0; i < 8 && walker.hp > 0; i++)
 		{
 			host.Command("press fireBtn");
 			host.Command("release fireBtn");

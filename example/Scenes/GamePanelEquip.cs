@@ -34,9 +34,9 @@ public static class GamePanelEquip
 		{
 			EquipTableWeaponCell c = p.AddComponent<EquipTableWeaponCell>();
 			c.background = Host.Sprite(p, "CellBg", "cellBg");
-			c.bg = Calc(c.background.gameObject, "w-40", false);
+			c.bg = c.background.gameObject.AddComponent<UICalcExpression>();
 			c.leftBg = Host.Sprite(p, "TitleBg");
-			c.left = Calc(c.leftBg.gameObject, "80-w/2", true);
+			c.left = c.leftBg.gameObject.AddComponent<UICalcExpression>();
 			c.nameLabel = Host.Label(p, "WeaponName");
 			c.desLabel = Host.Label(p, "WeaponDes");
 			c.weaponSprite = Host.Button(p, "WeaponIcon", p, "OnIntoWeaponView").AddComponent<UISprite>();
@@ -46,7 +46,7 @@ public static class GamePanelEquip
 			c.glossObject = Host.Sprite(p, "Gloss", "gloss").gameObject;
 			c.rightBtn = Host.Button(p, "RightBtn", p, "OnEquipOrBuy");
 			c.rightBtnBg = Host.Sprite(c.rightBtn, "RightBtnBg");
-			c.right = Calc(c.rightBtn, "w/2-100", true);
+			c.right = c.rightBtn.AddComponent<UICalcExpression>();
 			c.compareBtn = Host.Button(p, "CompareBtn", p, "OnShowCompare");
 			Host.Sprite(c.compareBtn, "CompareBtnBg", "compare_btn");
 		});
@@ -72,13 +72,5 @@ public static class GamePanelEquip
 			btn.AddComponent<UIButtonPressState>();
 			c.btnSprite = Host.Sprite(btn, "GearBtnBg");
 		});
-	}
-
-	static UICalcExpression Calc(GameObject go, string expression, bool isPositionX)
-	{
-		UICalcExpression c = go.AddComponent<UICalcExpression>();
-		c.expression = expression;
-		c.isPositionX = isPositionX;
-		return c;
 	}
 }

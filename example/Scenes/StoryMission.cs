@@ -142,7 +142,7 @@ public static class StoryMissionScene
 		ui.luckOfAmmoNotify.SetActive(false);
 		hud.AddComponent<LeftRightUIController>().mirrorObjects = new[] { ui.ammoObject.transform, ui.grenadeBtnObject.transform };
 		ui.crossHairManager = Host.Add<CrossHairManager>("CrossHair", hud);
-		ui.crossHairManager.crossHairSprite = Host.Sprite(ui.crossHairManager.gameObject, "CrossHairSprite", "crosshair");
+		Host.Sprite(ui.crossHairManager.gameObject, "CrossHairSprite", "crosshair");
 		ui.crossHairManager.gameObject.AddComponent<SnipScreenMask>();
 		ui.hurtDirectorController = Host.Add<HurtDirectorController>("HurtDirector", hud);
 		ui.hurtDirectorController.directorSprite = Host.Sprite(ui.hurtDirectorController.gameObject, "HurtDirectorSprite", "hurtDirection");

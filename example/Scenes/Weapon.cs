@@ -21,7 +21,7 @@ public static class WeaponScene
 		m.weaponSprite = Host.Sprite(g, "WeaponSprite");
 		m.star = Stars(g, "Weapon");
 		Host.Sprite(g, "BuffUp", "buff_up").gameObject.AddComponent<WeaponBuffUp>().label = m.nameLabel;
-		foreach (string f in new[] { "OnBuy", "OnCompare", "OnBuyAmmo" })
+		foreach (string f in new[] { "OnBuy", "OnBuyAmmo" })
 			Host.Button(g, f.Substring(2) + "Btn", g, f).AddComponent<WeaponManagerBtn>();
 		m.flyingAmmoObject = EngineHost.Prefab("FlyingAmmo", p => p.AddComponent<WeaponFlyingAmmoController>().label = Host.Label(p, "FlyingAmmo"));
 		Host.Button(root, "BackBtn", Host.Add<WeaponDetialLogic>("WeaponDetial", root).gameObject, "OnBack");

@@ -9,7 +9,6 @@ public class UICamera : MonoBehaviour
 	public bool useMouse = true;
 	public bool useTouch = true;
 	public bool useKeyboard = true;
-	public float rangeDistance = Mathf.Infinity;
 	GameObject pressed;
 
 	// The camera of the first interface camera in the scene.
@@ -34,7 +33,7 @@ public class UICamera : MonoBehaviour
 	{
 		Camera cam = cachedCamera;
 		RaycastHit hit;
-		if (cam != null && Physics.Raycast(cam.ScreenPointToRay(pos), out hit, rangeDistance, 1 << gameObject.layer)) return hit.collider.gameObject;
+		if (cam != null && Physics.Raycast(cam.ScreenPointToRay(pos), out hit, Mathf.Infinity, 1 << gameObject.layer)) return hit.collider.gameObject;
 		return null;
 	}
 

@@ -3,7 +3,6 @@ using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
 {
-	public bool ignoreTimeScale = true;
 	public float duration = 1f;
 
 	float factor, lastRealTime;
@@ -21,10 +20,10 @@ public abstract class UITweener : MonoBehaviour
 		return comp;
 	}
 
-	// Scaled game time, or real time when ignoreTimeScale (the interface moves on while the game is paused).
+	// Real time: the interface moves on while the game is paused.
 	void Update()
 	{
-		float delta = ignoreTimeScale ? Time.realtimeSinceStartup - lastRealTime : Time.deltaTime;
+		float delta = Time.realtimeSinceStartup - lastRealTime;
 		lastRealTime = Time.realtimeSinceStartup;
 		if (!started) { started = true; delta = 0f; }
 		factor = duration > 0f ? Mathf.Clamp01(factor + delta / duration) : 1f;

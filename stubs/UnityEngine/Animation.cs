@@ -1,10 +1,10 @@
 // Stand-in for UnityEngine.Animation, AnimationState, AnimationClip, WrapMode: named clips whose play time advances each frame
-// (Once/Default clips stop at their length; Loop, PingPong and ClampForever play on).
+// (Once/Default clips stop at their length; Loop and PingPong play on).
 using System.Collections;
 using System.Collections.Generic;
 namespace UnityEngine
 {
-	public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
+	public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4 }
 
 	// A message sent to the animated object when its clip passes time: the string, else the float, else the int parameter.
 	public class AnimationEvent
@@ -20,7 +20,6 @@ namespace UnityEngine
 		public WrapMode wrapMode;
 		internal List<AnimationEvent> events = new List<AnimationEvent>();
 		public void AddEvent(AnimationEvent e) { events.Add(e); }
-		public AnimationClip() { }
 		public AnimationClip(string name, float length, WrapMode wrapMode = WrapMode.Default) { this.name = name; this.length = length; this.wrapMode = wrapMode; }
 	}
 

@@ -4,7 +4,6 @@ namespace UnityEngine
 	public class AudioClip : Object
 	{
 		public float length;
-		public AudioClip() { }
 		public AudioClip(string name, float length) { this.name = name; this.length = length; }
 	}
 
@@ -12,12 +11,11 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public float volume = 1f, pitch = 1f;
-		public bool loop;
 		float endsAt = -1f, oneShotEndsAt = -1f;
 		static float Now { get { return Time.realtimeSinceStartup; } }
 		float Duration(AudioClip c) { return c.length / Mathf.Max(0.01f, Mathf.Abs(pitch)); }
 
-		public bool isPlaying { get { return enabled && gameObject.activeInHierarchy && (endsAt >= 0f && (loop || Now < endsAt) || Now < oneShotEndsAt); } }
+		public bool isPlaying { get { return enabled && gameObject.activeInHierarchy && (Now < endsAt || Now < oneShotEndsAt); } }
 		public void Play() { endsAt = clip == null ? -1f : Now + Duration(clip); }
 		public void Stop() { endsAt = oneShotEndsAt = -1f; }
 		public void PlayOneShot(AudioClip c, float volumeScale = 1f) { if (c != null) oneShotEndsAt = Mathf.Max(oneShotEndsAt, Now + Duration(c)); }

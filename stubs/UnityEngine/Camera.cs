@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Camera: perspective (or orthographic) projection between the world and the Screen.
+// Stand-in for UnityEngine.Camera: screen points to rays, in perspective (or orthographic) projection.
 using System;
 namespace UnityEngine
 {
@@ -22,13 +22,6 @@ namespace UnityEngine
 		{
 			Vector3 p = transform.position + transform.rotation * ScreenToLocal(s, nearClipPlane);
 			return new Ray(p, orthographic ? transform.forward : p - transform.position);
-		}
-		public Vector3 ScreenToWorldPoint(Vector3 s) { return transform.position + transform.rotation * ScreenToLocal(s, s.z); }
-		public Vector3 WorldToScreenPoint(Vector3 w)
-		{
-			Vector3 l = Quaternion.Inverse(transform.rotation) * (w - transform.position);
-			float sx = orthographic ? orthographicSize * aspect : TanHalf * aspect * l.z, sy = orthographic ? orthographicSize : TanHalf * l.z;
-			return new Vector3((l.x / sx + 1f) * 0.5f * Screen.width, (l.y / sy + 1f) * 0.5f * Screen.height, l.z);
 		}
 	}
 }

@@ -82,23 +82,21 @@ namespace UnityEngine
 
 	public class SphereCollider : Collider
 	{
-		public Vector3 center;
 		public float radius = 0.5f;
 		internal override void Shape(out Vector3 c, out Quaternion rot, out Vector3 half, out float r)
 		{
 			Vector3 s = Abs(transform.lossyScale);
-			c = transform.TransformPoint(center); rot = transform.rotation; half = Vector3.zero;
+			c = transform.position; rot = transform.rotation; half = Vector3.zero;
 			r = Math.Max(1e-6f, radius * Math.Max(s.x, Math.Max(s.y, s.z)));
 		}
 	}
 
 	public class BoxCollider : Collider
 	{
-		public Vector3 center;
 		public Vector3 size = Vector3.one;
 		internal override void Shape(out Vector3 c, out Quaternion rot, out Vector3 half, out float r)
 		{
-			c = transform.TransformPoint(center); rot = transform.rotation; r = 0f;
+			c = transform.position; rot = transform.rotation; r = 0f;
 			half = Abs(Vector3.Scale(size, transform.lossyScale)) * 0.5f;
 		}
 	}

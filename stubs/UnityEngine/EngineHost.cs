@@ -1,4 +1,4 @@
-// The engine's scene and frame loop (what Unity's player does): lifecycle messages, SendMessage, coroutines, Instantiate, Destroy, level switch.
+// Stand-in for the Unity player's scene and frame loop: lifecycle messages, SendMessage, coroutines, Instantiate, Destroy, level switch.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -29,8 +29,6 @@ namespace UnityEngine
 			finally { prefabDepth--; }
 		}
 
-		// Every live GameObject (active or not) in creation order.
-		public static List<GameObject> AllObjects() { return scene.FindAll(g => !g.destroyed); }
 		internal static List<GameObject> Live() { return scene.FindAll(g => !g.destroyed && g.activeInHierarchy); }
 
 		// Empties the scene (all objects, DontDestroyOnLoad ones too), coroutines and clocks: a fresh start.
@@ -251,9 +249,9 @@ namespace UnityEngine
 			return co;
 		}
 
-		internal static void StopCoroutines(MonoBehaviour owner, string name)
+		internal static void StopCoroutines(MonoBehaviour owner)
 		{
-			foreach (Coroutine co in coroutines) if (co.owner == (object)owner && (name == null || co.methodName == name)) co.done = true;
+			foreach (Coroutine co in coroutines) if (co.owner == (object)owner) co.done = true;
 		}
 
 		// Runs the coroutine until it yields something to wait for, or ends.
@@ -316,7 +314,7 @@ namespace UnityEngine
 				if (c.onEnabled) { c.onEnabled = false; Call(c, "OnDisable"); }
 				if (c.awoken) Call(c, "OnDestroy");
 				c.destroyed = true;
-				if (c is MonoBehaviour) StopCoroutines((MonoBehaviour)c, null);
+				if (c is MonoBehaviour) StopCoroutines((MonoBehaviour)c);
 				c.go.components.Remove(c);
 			}
 			else o.destroyed = true;

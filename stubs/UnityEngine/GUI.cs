@@ -7,7 +7,6 @@ namespace UnityEngine
 		// What GUI.Label drew this frame; cleared before each OnGUI pass (the host's `show` prints it).
 		public static readonly List<string> drawn = new List<string>();
 		static GUI() { EngineHost.BeforeGUI += () => drawn.Clear(); }
-		public static void Label(Rect position, string text) { drawn.Add(text); }
 		public static void Label(Rect position, string text, GUIStyle style) { drawn.Add(text); }
 	}
 

@@ -10,7 +10,6 @@ namespace UnityEngine
 		internal bool activeSelfField = true, inScene, keepOnLoad;
 		readonly Transform tr;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name, params Type[] components) : this(name, false)
 		{
 			if (EngineHost.prefabDepth == 0) EngineHost.AddToScene(this);
@@ -31,8 +30,6 @@ namespace UnityEngine
 		public int layer { get; set; }
 		public bool activeSelf { get { return activeSelfField; } }
 		public bool activeInHierarchy { get { return activeSelfField && (tr.parent == null || tr.parent.gameObject.activeInHierarchy); } }
-		public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
-		public bool CompareTag(string tag) { return this.tag == tag; }
 
 		public void SetActive(bool value)
 		{
@@ -54,7 +51,6 @@ namespace UnityEngine
 		public Component GetComponent(Type type) { foreach (Component c in components) if (!c.destroyed && type.IsInstanceOfType(c)) return c; return null; }
 		public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
 		public Component GetComponent(string type) { foreach (Component c in components) if (!c.destroyed && c.GetType().Name == type) return c; return null; }
-		public Component[] GetComponents(Type type) { return Collect(type, false, false).ToArray(); }
 		public T[] GetComponents<T>() { return Collect(typeof(T), false, false).ConvertAll(c => (T)(object)c).ToArray(); }
 		public Component GetComponentInChildren(Type type) { List<Component> l = Collect(type, true, false); return l.Count > 0 ? l[0] : null; }
 		public T GetComponentInChildren<T>() { return (T)(object)GetComponentInChildren(typeof(T)); }
@@ -80,12 +76,6 @@ namespace UnityEngine
 			bool found = false;
 			for (Transform t = tr; t != null; t = t.parent) found |= EngineHost.Send(t.gameObject, methodName, value, value != null, SendMessageOptions.DontRequireReceiver);
 			if (!found && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + methodName + " has no receiver!");
-		}
-		public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			bool found = false;
-			foreach (Transform t in tr.AllInHierarchy()) found |= EngineHost.Send(t.gameObject, methodName, value, value != null, SendMessageOptions.DontRequireReceiver);
-			if (!found && options == SendMessageOptions.RequireReceiver) Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
 		}
 
 		public static GameObject Find(string name) { return EngineHost.Find(name); }

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum KeyCode { None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32, Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9, A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z, UpArrow = 273, DownArrow, RightArrow, LeftArrow, Menu = 319, Mouse0 = 323, Mouse1, Mouse2 }
+	public enum KeyCode { Escape = 27, Mouse0 = 323 }
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
@@ -13,8 +13,6 @@ namespace UnityEngine
 		public Vector2 position;
 		public Vector2 deltaPosition;
 		public TouchPhase phase;
-		public float deltaTime;
-		public int tapCount;
 	}
 
 	public static class Input
@@ -25,7 +23,6 @@ namespace UnityEngine
 		public static Vector3 mousePosition { get; set; }
 
 		public static bool GetKey(KeyCode key) { return held.Contains(key); }
-		public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
 		public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
 		public static bool GetMouseButton(int button) { return held.Contains(KeyCode.Mouse0 + button); }
 		public static bool GetMouseButtonDown(int button) { return down.Contains(KeyCode.Mouse0 + button); }
@@ -40,7 +37,7 @@ namespace UnityEngine
 		public static void TouchAt(float x, float y)
 		{
 			Vector2 p = new Vector2(x, y);
-			if (touchList.Count == 0) { touchList.Add(new Touch { fingerId = 0, position = p, phase = TouchPhase.Began, tapCount = 1 }); return; }
+			if (touchList.Count == 0) { touchList.Add(new Touch { fingerId = 0, position = p, phase = TouchPhase.Began }); return; }
 			Touch t = touchList[0]; t.deltaPosition = p - t.position; t.position = p; t.phase = TouchPhase.Moved; touchList[0] = t;
 		}
 		public static void Untouch() { for (int i = 0; i < touchList.Count; i++) { Touch t = touchList[i]; t.phase = TouchPhase.Ended; touchList[i] = t; } }

@@ -16,7 +16,6 @@ namespace UnityEngine
 		static bool IsNull(Object o) { return (object)o == null || o.destroyed; }
 		public static bool operator ==(Object x, Object y) { bool xn = IsNull(x), yn = IsNull(y); return xn || yn ? xn && yn : ReferenceEquals(x, y); }
 		public static bool operator !=(Object x, Object y) { return !(x == y); }
-		public static implicit operator bool(Object o) { return !IsNull(o); }
 		public override bool Equals(object other) { return other is Object ? this == (Object)other : other == null && destroyed; }
 		public override int GetHashCode() { return id; }
 		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
@@ -25,10 +24,8 @@ namespace UnityEngine
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return EngineHost.Instantiate(original, position, rotation); }
 		public static void Destroy(Object obj) { EngineHost.Destroy(obj, 0f); }
 		public static void Destroy(Object obj, float t) { EngineHost.Destroy(obj, t); }
-		public static void DestroyImmediate(Object obj) { EngineHost.DestroyNow(obj); }
 		public static void DontDestroyOnLoad(Object target) { EngineHost.KeepOnLoad(target); }
 		public static Object FindObjectOfType(Type type) { Object[] all = FindObjectsOfType(type); return all.Length > 0 ? all[0] : null; }
 		public static Object[] FindObjectsOfType(Type type) { return EngineHost.FindObjects(type); }
-		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
 	}
 }

@@ -5,17 +5,13 @@ namespace UnityEngine
 	public class ParticleEmitter : Component
 	{
 		public float minEmission = 50f, maxEmission = 50f, minEnergy = 3f, maxEnergy = 3f;
-		public bool emit = true;
 		List<float> life = new List<float>();
-		public int particleCount { get { return life.Count; } }
 		public void Emit() { Emit(Mathf.RoundToInt(Random.Range(minEmission, maxEmission))); }
 		public void Emit(int count) { for (int i = 0; i < count; i++) life.Add(Random.Range(minEnergy, maxEnergy)); }
-		public void ClearParticles() { life.Clear(); }
-		// Particles age each frame; with emit on, new ones come at the emission rate per second.
+		// Particles age each frame.
 		internal override void EngineUpdate()
 		{
 			for (int i = life.Count - 1; i >= 0; i--) if ((life[i] -= Time.deltaTime) <= 0f) life.RemoveAt(i);
-			if (emit) Emit(Mathf.RoundToInt(Random.Range(minEmission, maxEmission) * Time.deltaTime));
 		}
 		internal override void EngineCloned() { life = new List<float>(); }
 	}

@@ -9,12 +9,10 @@ namespace UnityEngine
 		public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
 		public static float minPenetrationForPenalty = 0.01f;
 		static readonly bool[,] ignoredLayers = new bool[32, 32];
-		static readonly HashSet<long> ignoredPairs = new HashSet<long>();
 		static HashSet<long> touching = new HashSet<long>();
 		static readonly Dictionary<int, Vector3> lastPos = new Dictionary<int, Vector3>();
 
 		public static void IgnoreLayerCollision(int a, int b, bool ignore = true) { ignoredLayers[a, b] = ignoredLayers[b, a] = ignore; }
-		public static void IgnoreCollision(Collider a, Collider b, bool ignore = true) { if (ignore) ignoredPairs.Add(Key(a, b)); else ignoredPairs.Remove(Key(a, b)); }
 
 		public static bool Raycast(Ray ray, out RaycastHit hit, float distance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
 		{
@@ -67,7 +65,7 @@ namespace UnityEngine
 				{
 					Collider a = cs[i], b = cs[j];
 					if (!(moved[i] || moved[j]) && !touching.Contains(Key(a, b)) || (mid[i] - mid[j]).magnitude > reach[i] + reach[j]) continue;
-					if (a.gameObject == b.gameObject || ignoredLayers[a.gameObject.layer, b.gameObject.layer] || ignoredPairs.Contains(Key(a, b))) continue;
+					if (a.gameObject == b.gameObject || ignoredLayers[a.gameObject.layer, b.gameObject.layer]) continue;
 					Rigidbody ra = a.attachedRigidbody, rb = b.attachedRigidbody;
 					if (ra != null && ra == rb) continue;
 					bool trigger = a.isTrigger || b.isTrigger;
@@ -88,24 +86,16 @@ namespace UnityEngine
 		static void Send(Collider self, Collider other, bool trigger)
 		{
 			GameObject go = self.gameObject; Rigidbody rb = self.attachedRigidbody;
-			object arg = trigger ? (object)other : new Collision { collider = other };
+			object arg = trigger ? (object)other : new Collision();
 			string msg = trigger ? "OnTriggerEnter" : "OnCollisionEnter";
 			go.SendMessage(msg, arg, SendMessageOptions.DontRequireReceiver);
 			if (rb != null && rb.gameObject != go && rb.gameObject != null) rb.gameObject.SendMessage(msg, arg, SendMessageOptions.DontRequireReceiver);
 		}
 	}
 
-	// What OnCollisionEnter receives: the other collider.
-	public class Collision
-	{
-		public Collider collider;
-		public GameObject gameObject { get { return collider != null ? collider.gameObject : null; } }
-	}
+	// What OnCollisionEnter receives (its receivers here read nothing from it).
+	public class Collision { }
 
-	// What OnControllerColliderHit receives from a CharacterController move.
-	public class ControllerColliderHit
-	{
-		public Collider collider;
-		public GameObject gameObject { get { return collider != null ? collider.gameObject : null; } }
-	}
+	// What OnControllerColliderHit would receive; there is no CharacterController here to send it.
+	public class ControllerColliderHit { }
 }

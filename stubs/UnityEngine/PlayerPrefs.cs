@@ -44,16 +44,12 @@ namespace UnityEngine
 
 		static string Get(string key, char type) { KeyValuePair<char, string> v; return Prefs.TryGetValue(key, out v) && v.Key == type ? v.Value : null; }
 		static void Set(string key, char type, string value) { Prefs[key] = new KeyValuePair<char, string>(type, value); Save(); }
-		static string Inv(float f) { return f.ToString("R", System.Globalization.CultureInfo.InvariantCulture); }
 
 		public static int GetInt(string key, int defaultValue = 0) { string v = Get(key, 'i'); return v == null ? defaultValue : int.Parse(v); }
 		public static void SetInt(string key, int value) { Set(key, 'i', value.ToString()); }
-		public static float GetFloat(string key, float defaultValue = 0f) { string v = Get(key, 'f'); return v == null ? defaultValue : float.Parse(v, System.Globalization.CultureInfo.InvariantCulture); }
-		public static void SetFloat(string key, float value) { Set(key, 'f', Inv(value)); }
 		public static string GetString(string key, string defaultValue = "") { return Get(key, 's') ?? defaultValue; }
 		public static void SetString(string key, string value) { Set(key, 's', value ?? ""); }
 		public static bool HasKey(string key) { return Prefs.ContainsKey(key); }
-		public static void DeleteKey(string key) { if (Prefs.Remove(key)) Save(); }
 		public static void DeleteAll() { Prefs.Clear(); Save(); }
 
 		public static void Save()

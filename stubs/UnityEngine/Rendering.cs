@@ -8,7 +8,6 @@ namespace UnityEngine
 		Material mat;
 		public bool enabled { get { return on; } set { on = value; } }
 		internal override bool isEnabled { get { return on; } }
-		public Material sharedMaterial { get { return mat; } set { mat = value; own = false; } }
 		// Like Unity, the first read makes this renderer its own copy of the shared material.
 		public Material material
 		{
@@ -26,7 +25,6 @@ namespace UnityEngine
 		public Material(Material source) { shader = source.shader; name = source.name; props = new Dictionary<string, object>(source.props); }
 		public void SetTexture(string prop, Texture t) { props[prop] = t; }
 		public void SetFloat(string prop, float v) { props[prop] = v; }
-		public float GetFloat(string prop) { object v; return props.TryGetValue(prop, out v) && v is float ? (float)v : 0f; }
 		public void SetColor(string prop, Color c) { props[prop] = c; }
 		public Color GetColor(string prop) { object v; return props.TryGetValue(prop, out v) && v is Color ? (Color)v : Color.white; }
 	}
@@ -39,16 +37,9 @@ namespace UnityEngine
 		public static Shader Find(string name) { Shader s; if (!known.TryGetValue(name, out s)) known[name] = s = new Shader(name); return s; }
 	}
 
-	public class Texture : Object
-	{
-		public virtual int width { get; set; }
-		public virtual int height { get; set; }
-	}
+	public class Texture : Object { }
 
-	public class Texture2D : Texture
-	{
-		public Texture2D(int width, int height) { this.width = width; this.height = height; }
-	}
+	public class Texture2D : Texture { }
 
 	// Casts a blob shadow; here it only has a place in the hierarchy.
 	public class Projector : Behaviour { }

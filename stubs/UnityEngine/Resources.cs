@@ -10,7 +10,6 @@ namespace UnityEngine
 		byte[] data;
 		public TextAsset(string name, byte[] data) { this.name = name; this.data = data; }
 		public string text { get { return System.Text.Encoding.UTF8.GetString(data).TrimStart('\uFEFF'); } }
-		public byte[] bytes { get { return data; } }
 	}
 
 	public static class Resources
