@@ -24,6 +24,11 @@ public class EquipManagerLogic : MonoBehaviour {
 	}
 
 	public void SetForceSlot(GameObject slot, string slotName){
+		// A locked slot opens once it is paid for.
+		PlayerConfiguration.EquipSlot equipSlot = slotWithName(slotName);
+		if(equipSlot != null && equipSlot.unlockState == 0 && !GameSetting.GetInstance().unlockSlot(equipSlot)){
+			return;
+		}
 		if(forceSign != null){
 			forceSign.transform.parent = slot.transform;
 			forceSign.transform.localPosition = Vector3.zero;
@@ -95,20 +100,25 @@ public class EquipManagerLogic : MonoBehaviour {
 		return go;
 	}
 
-	private int itemSlotIndex(){
-		return int.Parse(lastForceSlotName.Substring("itemSlot".Length));
+	private PlayerConfiguration.EquipSlot slotWithName(string slotName){
+		PlayerConfiguration player = GameSetting.GetInstance().playerConfiguration;
+		if(slotName == "mainWeaponSlot") return player.leftWeapon;
+		if(slotName == "secondWeaponSlot") return player.rightWeapon;
+		if(slotName == "grenadeSlot") return player.grenade;
+		if(slotName.StartsWith("itemSlot")) return player.itemSlots[itemSlotIndex(slotName)];
+		return null;
+	}
+
+	private int itemSlotIndex(string slotName){
+		return int.Parse(slotName.Substring("itemSlot".Length));
 	}
 
 	/// <summary>
 	/// The item in the open grenade or item slot; null for the other slots or an empty one.
 	/// </summary>
 	public WeaponConfiguration.ShopItem currentForceItemSlotShopItem(){
-		PlayerConfiguration player = GameSetting.GetInstance().playerConfiguration;
-		if(lastForceSlotName == "grenadeSlot"){
-			return GameSetting.GetInstance().GetItemWithId(player.grenade.itemId);
-		}
-		if(lastForceSlotName.StartsWith("itemSlot")){
-			return GameSetting.GetInstance().GetItemWithId(player.itemSlots[itemSlotIndex()].itemId);
+		if(lastForceSlotName == "grenadeSlot" || lastForceSlotName.StartsWith("itemSlot")){
+			return GameSetting.GetInstance().GetItemWithId(slotWithName(lastForceSlotName).itemId);
 		}
 		return null;
 	}
@@ -118,7 +128,7 @@ public class EquipManagerLogic : MonoBehaviour {
 			GameSetting.GetInstance().equipGrenade(item);
 			GameSetting.GetInstance().save();
 		}else{
-			GameSetting.GetInstance().equipItem(item, itemSlotIndex());
+			GameSetting.GetInstance().equipItem(item, itemSlotIndex(lastForceSlotName));
 		}
 		updateData();
 	}

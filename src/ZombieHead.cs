@@ -32,6 +32,13 @@ public class ZombieHead : MonoBehaviour {
 	}
 
 	void ApplyDamage(float damage){
+		// ZombieFlyAI has no head rule: it takes every hit on its body.
+		for(Transform t = transform; t != null; t = t.parent){
+			if(t.GetComponent<ZombieFlyAI>() != null){
+				SendMessageUpwards("OnBodyAttacked", damage);
+				return;
+			}
+		}
 		SendMessageUpwards("OnHeadAttacked", damage);
 	}
 }

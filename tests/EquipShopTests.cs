@@ -87,7 +87,7 @@ public class EquipShopTests
 	[Fact]
 	public void AnItemOrWeaponSitsInOneSlotOnly()
 	{
-		GameSetting gs = Open("GamePanel", g => g.addPackItem(new UserPack.PackItem("20003", 1, 0)));
+		GameSetting gs = Open("GamePanel", g => { g.addPackItem(new UserPack.PackItem("20003", 1, 0)); g.playerConfiguration.itemSlots[1].unlockState = 1; g.playerConfiguration.rightWeapon.unlockState = 1; });
 		host.Command("click itemSlot1");
 		Assert.True(Active("healthRecover/EquipBtn"));
 		host.Command("click healthRecover/EquipBtn");
@@ -110,14 +110,19 @@ public class EquipShopTests
 	}
 
 	[Fact]
-	public void TheEquippedWeaponHidesItsButtonsAndAnEmptySlotHidesCompare()
+	public void ALockedSlotOpensOncePaidTheEquippedWeaponHidesItsButtonsAndAnEmptySlotHidesCompare()
 	{
-		Open("GamePanel");
+		GameSetting gs = Open("GamePanel");
 		Assert.False(Active("Sniper/RightBtn"));
 		Assert.False(Active("Sniper/CompareBtn"));
 		Assert.True(Active("SVD/CompareBtn"));
 		Assert.Equal("unlock_btn_force", GameObject.Find("SVD/RightBtn/RightBtnBg").GetComponent<UISprite>().spriteName);
 		host.Command("click secondWeaponSlot");
+		Assert.False(Active("Sniper/RightBtn"));
+		gs.playerConfiguration.resource.cash = 3500;
+		host.Command("click secondWeaponSlot");
+		Assert.Equal(1, gs.playerConfiguration.rightWeapon.unlockState);
+		Assert.Equal(500, gs.playerConfiguration.resource.cash);
 		Assert.True(Active("Sniper/RightBtn"));
 		Assert.True(Active("SVD/RightBtn"));
 		Assert.False(Active("Sniper/CompareBtn") || Active("SVD/CompareBtn"));

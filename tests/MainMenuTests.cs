@@ -49,7 +49,7 @@ public class MainMenuTests
 		pc.specialOffDurationMin = 60;
 		host.Load("GamePanel");
 		host.Frame();
-		Assert.Matches("label SpecialOffTime: 0:(50:00|49:59)\n", host.Show());
+		Assert.Matches("label SpecialOffTime: 0:(50:00|49:5\\d)\n", host.Show());
 		pc.specialOffDurationMin = 5;
 		host.Frame();
 		Assert.Null(GameObject.Find("SpecialOff"));

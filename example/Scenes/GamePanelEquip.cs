@@ -6,7 +6,6 @@ public static class GamePanelEquip
 	public static void Build(Host host)
 	{
 		GameObject root = GameObject.Find("UI Root") ?? Host.Obj("UI Root");
-		if (root.GetComponent<UIRoot>() == null) root.AddComponent<UIRoot>();
 		EquipManagerLogic e = Host.Add<EquipManagerLogic>("Equip", root);
 		e.topBarLogic = GameObject.Find("Top").GetComponent<TopBarLogic>();
 		e.weaponManagerLogic = WeaponScene.Manager(e.gameObject);

@@ -6,7 +6,6 @@ public static class GamePanelMenus
 	public static void Build(Host host)
 	{
 		GameObject root = GameObject.Find("UI Root");
-		if (root.GetComponent<UIRoot>() == null) root.AddComponent<UIRoot>();
 		GameEntry entry = GameObject.Find("GameEntry").GetComponent<GameEntry>();
 		entry.endlessSniperMenu = EngineHost.Prefab("EndlessSniperMenu", EndlessMenu);
 		entry.specialOffPopup = EngineHost.Prefab("SpecialOffPopup", p =>

@@ -6,5 +6,6 @@ public class ExampleProjectile : MonoBehaviour
 	public float damage = 10f;
 	public float speed = 20f;
 
+	void Start() { Debug.Log(name + " launched at " + transform.position + ", damage " + damage); }
 	void Update() { transform.position += transform.forward * speed * Time.deltaTime; }
 }

@@ -11,7 +11,6 @@ namespace UnityEngine
 
 		public static string loadedLevelName { get; internal set; } = "";
 		public static bool isLoadingLevel { get { return pendingLevel != null; } }
-		public static bool CanStreamedLevelBeLoaded(string levelName) { return levels.ContainsKey(levelName); }
 
 		// Host side: the builder that makes the named scene's objects.
 		public static void RegisterLevel(string name, Action builder) { levels[name] = builder; }
