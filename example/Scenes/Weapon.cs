@@ -25,6 +25,7 @@ public static class WeaponScene
 			Host.Button(g, f.Substring(2) + "Btn", g, f).AddComponent<WeaponManagerBtn>();
 		m.flyingAmmoObject = EngineHost.Prefab("FlyingAmmo", p => p.AddComponent<WeaponFlyingAmmoController>().label = Host.Label(p, "FlyingAmmo"));
 		Host.Button(root, "BackBtn", Host.Add<WeaponDetialLogic>("WeaponDetial", root).gameObject, "OnBack");
+		Host.Add<GameScenKeyEvent>("KeyEvent", root);
 		Host.Obj("WeaponModel").AddComponent<WeaponBoltRotationAndFire>();
 	}
 
