@@ -177,11 +177,11 @@ public class StoryMissionTests
 		{
 			host.Command("click pauseBtn");
 			Assert.Contains("slider SensitivitySlider", host.Show());
-			host.Command("click exitBtn");
+			host.Command("click ExitBtn");
 			host.Run(0.5f);
 			Assert.Equal("sniper_zombie_1", Application.loadedLevelName);
 			player.tutorialsState = 49;
-			host.Command("click exitBtn");
+			host.Command("click ExitBtn");
 			host.Run(0.5f);
 			Assert.Equal("GamePanel", Application.loadedLevelName);
 			return;

@@ -169,7 +169,13 @@ public static class EndlessSniperScene
 			});
 			Btn(p, "BestWaveCloseBtn", p, "OnClose");
 		});
-		ui.pauseUI = EngineHost.Prefab("PauseUI", p => {
+		ui.pauseUI = PausePanel().transform;
+	}
+
+	// The settings panel that a pause opens (endless round and story mission): sensitivity, music, sound and left-hand aim, continue and exit.
+	public static GameObject PausePanel()
+	{
+		return EngineHost.Prefab("PauseUI", p => {
 			SnipUIPauseManager m = p.AddComponent<SnipUIPauseManager>();
 			m.sensitivitySlider = Host.Slider(p, "SensitivitySlider");
 			m.sensitivitySlider.eventReceiver = p; m.sensitivitySlider.functionName = "OnUpdateSensitivity";
@@ -178,7 +184,7 @@ public static class EndlessSniperScene
 			m.leftAimSwitcher = Switcher(p, "LeftAimSwitch", "OnUpdateLeftHandAimState");
 			Btn(p, "ContinueBtn", p, "OnClose");
 			Btn(p, "ExitBtn", p, "OnExit");
-		}).transform;
+		});
 	}
 
 	static UISprite Hidden(GameObject parent, string name)

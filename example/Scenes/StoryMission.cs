@@ -85,7 +85,7 @@ public static class StoryMissionScene
 		ui.itemMessageReciever = main;
 		ui.storyController = GameObject.Find("StoryController").GetComponent<StoryController>();
 		ui.pauseUIParent = hud.transform;
-		ui.pauseUI = PausePanel().transform;
+		ui.pauseUI = EndlessSniperScene.PausePanel().transform;
 		ui.hurtFadeController = hud.AddComponent<HurtFadeController>();
 		ui.hurtFadeController.hurtSprite = Host.Sprite(hud, "HurtFade", "hurt");
 		ui.hurtFadeController.hurtSprite.alpha = 0;
@@ -192,30 +192,5 @@ public static class StoryMissionScene
 		head.tag = "ZombieHead"; head.transform.localPosition = new Vector3(0, bodyY + 0.75f, 0);
 		head.GetComponent<SphereCollider>().radius = 0.2f;
 		return z.AddComponent<T>();
-	}
-
-	// The settings panel that a pause opens: sensitivity, music, sound and left-hand aim, close and exit.
-	static GameObject PausePanel()
-	{
-		return EngineHost.Prefab("PauseUI", p => {
-			SnipUIPauseManager m = p.AddComponent<SnipUIPauseManager>();
-			m.sensitivitySlider = Host.Slider(p, "SensitivitySlider", 0.5f);
-			m.musicSwitcher = Switcher(p, "MusicSwitch", "OnUpdateMusicState");
-			m.soundSwitcher = Switcher(p, "SoundSwitch", "OnUpdateSoundState");
-			m.leftAimSwitcher = Switcher(p, "LeftAimSwitch", "OnUpdateLeftHandAimState");
-			Host.Button(p, "closeBtn", p, "OnClose");
-			Host.Button(p, "exitBtn", p, "OnExit");
-		});
-	}
-
-	static SnipUISwitcher Switcher(GameObject panel, string name, string function)
-	{
-		SnipUISwitcher s = Host.Button(panel, name).AddComponent<SnipUISwitcher>();
-		s.eventListener = panel; s.eventFuncName = function;
-		s.block = Host.Sprite(s.gameObject, name + "Block", "switchBlock").transform;
-		s.switcherBg = s.gameObject.AddComponent<UISwitcherBg>();
-		s.switcherBg.onBg = Host.Sprite(s.gameObject, name + "On", "switchOn");
-		s.switcherBg.offBg = Host.Sprite(s.gameObject, name + "Off", "switchOff");
-		return s;
 	}
 }
