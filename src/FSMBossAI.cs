@@ -1,9 +1,5 @@
 /// <summary>
-/// The boss: five times the health after level and wave scaling.
+/// The boss: a zombie that ZombieAttackState tells apart by its type.
 /// </summary>
 public class FSMBossAI : FSMZombieAI {
-	protected override void initZombieProps() {
-		base.initZombieProps();
-		this.hp *= 5;
-	}
 }

@@ -44,9 +44,12 @@ public class FSMZombieAI : MonoBehaviour {
 	protected ZombieHead zombieHead;
 	protected ZombieBody zombieBody;
 
+	// A hit can come between Instantiate and Start: it runs Start first, and Start runs once.
 	void Start() {
-		initZombieProps();
-		initStates();
+		if (stateMachine == null) {
+			initZombieProps();
+			initStates();
+		}
 	}
 
 	void Update() {
@@ -183,6 +186,7 @@ public class FSMZombieAI : MonoBehaviour {
 	}
 
 	public void OnBodyAttacked(float damage) {
+		Start();
 		if (isLive) {
 			onAttacked(damage, hitAnimName(false));
 		}
@@ -192,6 +196,7 @@ public class FSMZombieAI : MonoBehaviour {
 	/// Double damage, and every head hit counts as a head shot paying gold, the killing one too.
 	/// </summary>
 	public void OnHeadAttacked(float damage) {
+		Start();
 		if (!isLive) {
 			return;
 		}

@@ -183,4 +183,18 @@ public class EndlessRoundTests
 		host.Run(3.1f);
 		Assert.True(z == null);
 	}
+
+	[Fact]
+	public void AZombieHitInTheFrameItAppearsTakesTheHit()
+	{
+		Host host = Round(null, false);
+		GameObject z = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Zombies/FemaleZombie"), new Vector3(0, 0, 10), Quaternion.identity);
+		z.SetActive(true);
+		z.GetComponentInChildren<ZombieHead>().SendMessage("ApplyDamage", 10000f);
+		host.Frame();
+		FSMZombieAI ai = z.GetComponent<FSMZombieAI>();
+		Assert.Same(ai.states["die"], ai.stateMachine.currentState);
+		Assert.Equal(1, player.endlessSniperSFSM.killZombieNum);
+		Assert.Equal(1, player.endlessSniperSFSM.headShotsNum);
+	}
 }

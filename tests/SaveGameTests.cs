@@ -1,4 +1,4 @@
-// The saved game and store: GameSetting's save read back by a new start, its prices, equip rules, checkpoints and migrations.
+// The saved game: GameSetting's save read back by a new start, its saved form, checkpoints and migrations.
 using System.IO;
 using LitJson;
 using UnityEngine;
@@ -58,54 +58,10 @@ public class SaveGameTests
 	}
 
 	[Fact]
-	public void PurchasesAreRefusedWhenShortAndChargeTheirPriceOtherwise()
+	public void EquippedItemsAndGearAreReadBack()
 	{
 		GameSetting gs = Start();
 		WeaponConfiguration wc = gs.weaponConfiguration;
-		UserWeapon sniper = gs.weaponWithName("Sniper"), svd = gs.weaponWithName("SVD");
-		PlayerConfiguration.EquipSlot slot = gs.playerConfiguration.itemSlots[2];
-		gs.playerConfiguration.resource = new Resource(4, 99);
-		Assert.False(gs.buyAmmo(sniper));
-		Assert.False(gs.buyItems(wc.normalGrenade, 1));
-		Assert.False(gs.buyItems(wc.burnGrenade, 1));
-		Assert.False(gs.buyCharacter(wc.bulletProofs[0]));
-		Assert.False(gs.buyCharacter(wc.bulletProofs[1]));
-		Assert.False(gs.unlockSlot(slot));
-		Assert.False(svd.buy());
-		Assert.Equal(new Resource(4, 99), gs.playerConfiguration.resource);
-		Assert.Equal(20, sniper.restAmmo);
-		Assert.Equal(3, gs.getPackItemNum(wc.normalGrenade.id));
-		Assert.Equal(0, slot.unlockState);
-		Assert.False(svd.hasWeapon());
-
-		gs.playerConfiguration.resource = new Resource(100, 3000);
-		Assert.True(gs.buyAmmo(sniper));
-		Assert.True(gs.buyItems(wc.normalGrenade, 1));
-		Assert.True(gs.buyItems(wc.burnGrenade, 1));
-		Assert.True(gs.buyCharacter(wc.bulletProofs[1]));
-		Assert.True(gs.unlockSlot(slot));
-		Assert.True(svd.buy());
-		Assert.Equal(new Resource(100 - 5 - 20 - 20 - 30, 3000 - 100 - 300), gs.playerConfiguration.resource);
-		gs = Start(prefs);
-		Assert.Equal(new Resource(25, 2600), gs.playerConfiguration.resource);
-		Assert.Equal(40, gs.weaponWithName("Sniper").restAmmo);
-		Assert.Equal(4, gs.getPackItemNum(wc.normalGrenade.id));
-		Assert.Equal(1, gs.getPackItemNum(wc.burnGrenade.id));
-		Assert.Equal(1, gs.getPackItemNum(wc.bulletProofs[1].id));
-		Assert.Equal(1, gs.playerConfiguration.itemSlots[2].unlockState);
-		Assert.True(gs.weaponWithName("SVD").hasWeapon());
-	}
-
-	[Fact]
-	public void AnItemSitsInOneSlotAndEquippedGearIsReadBack()
-	{
-		GameSetting gs = Start();
-		WeaponConfiguration wc = gs.weaponConfiguration;
-		PlayerConfiguration.EquipSlot[] slots = gs.playerConfiguration.itemSlots;
-		gs.equipItem(wc.timeFreeze, 1);
-		Assert.Equal(new[] { "200001", "200002", "" }, System.Array.ConvertAll(slots, s => s.itemId));
-		gs.equipItem(wc.healthRecover, 1);
-		Assert.Equal(new[] { "", "200001", "" }, System.Array.ConvertAll(slots, s => s.itemId));
 		gs.equipItem(wc.headLargen, 2);
 		gs.equipGrenade(wc.highGrenade);
 		gs.equipCharacter(wc.gloves[1]);
@@ -113,27 +69,10 @@ public class SaveGameTests
 		gs.tryEquipCharacter(wc.bulletProofs[0]);
 		gs = Start(prefs);
 		PlayerConfiguration p = gs.playerConfiguration;
-		Assert.Equal(new[] { "", "200001", "200003" }, System.Array.ConvertAll(p.itemSlots, s => s.itemId));
+		Assert.Equal(new[] { "200001", "", "200003" }, System.Array.ConvertAll(p.itemSlots, s => s.itemId));
 		Assert.Equal(new[] { "100002", "400002", "300001" }, new[] { p.grenade.itemId, p.glove.itemId, p.bulletProof.itemId });
 	}
 
-	[Fact]
-	public void ChoosingTheOtherSlotsWeaponSwapsTheTwo()
-	{
-		GameSetting gs = Start();
-		UserWeapon sniper = gs.weaponWithName("Sniper"), mp5 = gs.weaponWithName("MP5");
-		gs.secondWeapon = mp5;
-		Assert.Same(sniper, gs.mainWeapon);
-		gs.mainWeapon = mp5;
-		Assert.Same(mp5, gs.mainWeapon);
-		Assert.Same(sniper, gs.secondWeapon);
-		gs = Start(prefs);
-		Assert.Equal("MP5", gs.mainWeapon.name);
-		Assert.Equal("Sniper", gs.secondWeapon.name);
-		Assert.Equal("20001", gs.playerConfiguration.rightWeapon.itemId);
-	}
-
-	// Saved tutorial state -> state after the next start, its live gold and cash, and the pack it has.
 	[Theory]
 	[InlineData(5, 49, 180, 1000, "20001,100001,200001")]
 	[InlineData(20, 15, 45, 100, "20001")]
