@@ -114,7 +114,8 @@ public class Host
 		while ((line = reader.ReadLine()) != null) Command(line);
 	}
 
-	// The screen: scene name, then each active label's text, sprite's name (marked when fully faded), texture's alpha, slider's value, and what OnGUI drew last frame.
+	// The screen: scene name, then each active label's text, sprite's name (marked when fully faded), texture's alpha, slider's value,
+	// each playing animation clip, and what OnGUI drew last frame.
 	public string Show()
 	{
 		StringWriter w = new StringWriter();
@@ -123,6 +124,7 @@ public class Host
 		foreach (UISprite s in UnityEngine.Object.FindObjectsOfType(typeof(UISprite))) if (s.enabled) w.WriteLine("sprite " + s.name + ": " + s.spriteName + (s.alpha <= 0 ? " (alpha 0)" : ""));
 		foreach (UITexture t in UnityEngine.Object.FindObjectsOfType(typeof(UITexture))) if (t.enabled) w.WriteLine("texture " + t.name + ": alpha " + t.alpha.ToString("0.##", CultureInfo.InvariantCulture));
 		foreach (UISlider s in UnityEngine.Object.FindObjectsOfType(typeof(UISlider))) w.WriteLine("slider " + s.name + ": " + s.sliderValue.ToString("0.###", CultureInfo.InvariantCulture));
+		foreach (Animation a in UnityEngine.Object.FindObjectsOfType(typeof(Animation))) foreach (AnimationState st in a) if (st.enabled) w.WriteLine("animation " + a.name + ": " + st.name);
 		foreach (string s in GUI.drawn) w.WriteLine("gui: " + OneLine(s));
 		return w.ToString();
 	}

@@ -9,6 +9,23 @@ public class GameEntry : MonoBehaviour {
 	public GameObject endlessSniperMenu;
 	public GameObject specialOffPopup;
 
+	// A special offer that has just started opens its popup once.
+	void Start(){
+		if(GameSetting.GetInstance().needPopupSpecialOff){
+			GameSetting.GetInstance().needPopupSpecialOff=false;
+			OnSpecialOff();
+		}
+	}
+
+	// SomeCallBacks finds this object as "PanelLogic": a gift or a purchase shows in the top bar.
+	public void updateTopBar(){
+		topBarLogic.updateUserInfo();
+	}
+
+	public void OnPaySuccess(){
+		updateTopBar();
+	}
+
 	public void OnEndlessSniper(){
 		EndlessSniperMissionViewController menu=AddChild(endlessSniperMenu).GetComponent<EndlessSniperMissionViewController>();
 		menu.gameEntry=this;

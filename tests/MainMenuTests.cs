@@ -68,7 +68,6 @@ public class MainMenuTests
 		gs.checkSpecialOffTime();
 		host.Load("GamePanel");
 		host.Frame();
-		host.Command("click SpecialOff");
 		Assert.Contains("sprite OfferImage: 1\n", host.Show());
 		host.Command("click OfferBuyBtn");
 		Assert.Equal(new Resource(180, 1000), gs.playerConfiguration.resource);
@@ -78,6 +77,21 @@ public class MainMenuTests
 		Assert.Null(GameObject.Find("SpecialOffPopup(Clone)"));
 		host.Command("click SpecialOff");
 		host.Command("click OfferCloseBtn");
+		Assert.DoesNotContain("OfferImage", host.Show());
+	}
+
+	[Fact]
+	public void ANewOfferOpensItsPopupOnce()
+	{
+		Start(0).playerConfiguration.completeMissionsCount = 10;
+		GameSetting.GetInstance().save();
+		GameSetting.GetInstance().refreshGameSetting();
+		host.Load("GamePanel");
+		host.Frame();
+		Assert.Contains("sprite OfferImage: 1\n", host.Show());
+		host.Command("click OfferCloseBtn");
+		host.Load("GamePanel");
+		host.Frame();
 		Assert.DoesNotContain("OfferImage", host.Show());
 	}
 

@@ -33,6 +33,7 @@ public class SaveGameTests
 		host.Command("send SomeCallBacks AddGiftGold 100");
 		Assert.Contains("label TopGold: 230\nlabel TopCash: 1100\n", host.Show());
 		host.Command("send SomeCallBacks PaySuccess sc_zas_3");
+		Assert.Contains("label TopGold: 270\nlabel TopCash: 21100\n", host.Show());
 
 		GameSetting gs = Start(prefs);
 		Assert.Equal(new Resource(270, 21100), gs.playerConfiguration.resource);

@@ -51,6 +51,19 @@ public class StoryMissionTests
 	}
 
 	[Fact]
+	public void TheWeaponPlaysItsReadyFireAndReloadClips()
+	{
+		Host host = Start("sniper_zombie_1");
+		Assert.Contains("animation Sniper: [000266]Ready\n", host.Show());
+		host.Command("press fireBtn");
+		Assert.Contains("animation Sniper: [000246]Fire\n", host.Show());
+		host.Command("release fireBtn");
+		host.Run(3);
+		host.Command("click reloadBtn");
+		Assert.Contains("animation Sniper: [000261]Reload\n", host.Show());
+	}
+
+	[Fact]
 	public void ArmourTakesHitsFirstHealingIsCappedAndASideHitShowsItsDirection()
 	{
 		Host host = Start("sniper_zombie_1", gs => gs.playerConfiguration.bulletProof.itemId = "300001");

@@ -6,7 +6,7 @@ public static class GamePanelMenus
 	public static void Build(Host host)
 	{
 		GameObject root = GameObject.Find("UI Root");
-		GameEntry entry = GameObject.Find("GameEntry").GetComponent<GameEntry>();
+		GameEntry entry = GameObject.Find("PanelLogic").GetComponent<GameEntry>();
 		entry.endlessSniperMenu = EngineHost.Prefab("EndlessSniperMenu", EndlessMenu);
 		entry.specialOffPopup = EngineHost.Prefab("SpecialOffPopup", p =>
 		{

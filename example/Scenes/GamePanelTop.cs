@@ -1,6 +1,6 @@
 using UnityEngine;
 
-// Part of the GamePanel scene: the object the SDK sends its messages to, and the top bar "Top" with gold and cash.
+// Part of the GamePanel scene: the object the SDK sends its messages to, the top bar "Top" with gold and cash, and the main menu's logic "PanelLogic".
 public static class GamePanelTop
 {
 	public static void Build(Host host)
@@ -11,6 +11,6 @@ public static class GamePanelTop
 		TopBarLogic top = Host.Add<TopBarLogic>("Top", root);
 		top.goldLabel = Host.Label(top.gameObject, "TopGold");
 		top.cashLabel = Host.Label(top.gameObject, "TopCash");
-		Host.Add<GameEntry>("GameEntry", root).topBarLogic = top;
+		Host.Add<GameEntry>("PanelLogic", root).topBarLogic = top;
 	}
 }

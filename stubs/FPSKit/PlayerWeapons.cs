@@ -10,11 +10,12 @@ public class PlayerWeapons : MonoBehaviour
 
 	float switchEnd;
 
-	// Only the chosen weapon stays active; switching holds while it is raised.
+	// Only the chosen weapon stays active and plays its ready clip; switching holds while it is raised.
 	public void SelectWeapon(int index)
 	{
 		childNum = index;
 		for (int i = 0; i < weaponOrder.Length; i++) weaponOrder[i].SetActive(i == index);
+		WeaponBehavior.PlayClip(weaponOrder[index], "GetReady");
 		switching = true;
 		switchEnd = Time.time + switchTime;
 	}

@@ -1,4 +1,5 @@
-// Stand-in for the FPS controller kit: WeaponBehavior, one weapon: its clip and carried rounds, shots down the camera's view, reloads.
+// Stand-in for the FPS controller kit: WeaponBehavior, one weapon: its clip and carried rounds, shots down the camera's view, reloads,
+// and the clips that the game's ObjectAnimName on the weapon names.
 using System.Collections;
 using UnityEngine;
 
@@ -25,6 +26,7 @@ public class WeaponBehavior : MonoBehaviour
 	{
 		if (unarmed || shooting || reloading || bulletsLeft <= 0) return;
 		bulletsLeft--;
+		PlayClip(gameObject, "GetFire");
 		Transform view = Camera.main != null ? Camera.main.transform : transform;
 		RaycastHit hit;
 		if (Physics.Raycast(view.position, view.forward, out hit, range, bulletMask))
@@ -50,6 +52,7 @@ public class WeaponBehavior : MonoBehaviour
 	{
 		Ironsights sights = (Ironsights)FindObjectOfType(typeof(Ironsights));
 		reloading = lastReload = true;
+		PlayClip(gameObject, "GetReLoad");
 		reloadLastStartTime = Time.time;
 		if (sights != null) sights.reloading = true;
 		yield return new WaitForSeconds(reloadLastTime);
@@ -58,5 +61,12 @@ public class WeaponBehavior : MonoBehaviour
 		ammo -= n;
 		reloading = lastReload = false;
 		if (sights != null) sights.reloading = false;
+	}
+
+	// Plays the clip that the weapon's ObjectAnimName (the game's class, so found by its base type's name) gives by getter.
+	public static void PlayClip(GameObject weapon, string getter)
+	{
+		foreach (MonoBehaviour b in weapon.GetComponents<MonoBehaviour>())
+			if (b.GetType().BaseType.Name == "ObjectAnimName") weapon.GetComponent<Animation>().Play((string)b.GetType().GetMethod(getter).Invoke(b, null));
 	}
 }
