@@ -950,7 +950,7 @@ public class EndlessSniperController : MonoBehaviour, IPlayerState, IStoryContro
                 setting.save();
 
                 GameObject clone = (GameObject)(GameObject)Instantiate(Resources.Load("Prefabs/grenades_3"), transform.position + transform.rotation * new Vector3(1, 1, 0), UnityEngine.Random.rotation);
-                clone.GetComponent<BurnGrenade>().damage = setting.weaponConfiguration.normalGrenade.damage;
+                clone.GetComponent<BurnGrenade>().damage = setting.weaponConfiguration.burnGrenade.damage;
                 clone.SetActive(true);
                 GameObject FPSWeapon = GameObject.Find("FPS Weapons");
                 if (FPSWeapon == null)
@@ -985,7 +985,7 @@ public class EndlessSniperController : MonoBehaviour, IPlayerState, IStoryContro
                 setting.save();
 
                 GameObject clone = (GameObject)(GameObject)Instantiate(Resources.Load("Prefabs/grenades_2"), transform.position + transform.rotation * new Vector3(1, 1, 0), UnityEngine.Random.rotation);
-                clone.GetComponent<HighGrenade>().damage = setting.weaponConfiguration.normalGrenade.damage;
+                clone.GetComponent<HighGrenade>().damage = setting.weaponConfiguration.highGrenade.damage;
                 clone.SetActive(true);
                 GameObject FPSWeapon = GameObject.Find("FPS Weapons");
                 if (FPSWeapon == null)

@@ -156,6 +156,7 @@ public class EndlessSniperMissionViewController : MonoBehaviour {
             sniperSprite.color = Color.white;
             ws1.gameObject.SetActive(true);
             leftWeaponInfoSprite.spriteName = "endlessUpgrade";
+            leftWeaponInfoSprite.gameObject.SetActive(true);
             // A rifle at top level has nothing to upgrade, so its info button is hidden.
             if(GameSetting.GetInstance().weaponWithName("Sniper").isTopLevel)
             {
@@ -175,6 +176,7 @@ public class EndlessSniperMissionViewController : MonoBehaviour {
             svdSprite.color = Color.white;
             ws2.gameObject.SetActive(true);
             rightWeaponInfoSprite.spriteName = "endlessUpgrade";
+            rightWeaponInfoSprite.gameObject.SetActive(true);
             if (GameSetting.GetInstance().weaponWithName("SVD").isTopLevel)
             {
                 rightWeaponInfoSprite.gameObject.SetActive(false);

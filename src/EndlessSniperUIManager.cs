@@ -403,10 +403,9 @@ public class EndlessSniperUIManager : MonoBehaviour, IUIItemSlotCallback, IPause
 	{
 		killNumLabel.text = num.ToString() + "/" + sum.ToString();
 		
-		// Each call adds a new TweenScale component, which briefly pops the label from scale 15
+		// Each call restarts the label's TweenScale, which briefly pops the label from scale 15
 		// down to 10. Use OnUpdateKillNumWithNoAnim when no pop is wanted.
-		TweenScale t = killNumLabel.gameObject.AddComponent<TweenScale>();
-		t.duration = 0.3f;
+		TweenScale t = UITweener.Begin<TweenScale>(killNumLabel.gameObject, 0.3f);
 		t.from = new Vector3(15, 15, 1);
 		t.to = new Vector3(10, 10, 1);
 	}
@@ -685,10 +684,6 @@ public class EndlessSniperUIManager : MonoBehaviour, IUIItemSlotCallback, IPause
 
 	private void Start ()
 	{
-		// The best wave is reset to 0 every time this HUD starts, so each run is compared against
-		// a fresh value.
-		GameSetting.GetInstance().playerConfiguration.maxEndlessSniperWave = 0; 
-		
 		isPauseUIOn = false;
 		
 		killNumLabel.text = "0";

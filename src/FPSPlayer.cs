@@ -433,9 +433,12 @@ public class FPSPlayer : MonoBehaviour
 					if(pickUpBtnState&&Input.GetKey(use))
 					{
 						detectHit.collider.SendMessageUpwards("PickUpItem", SendMessageOptions.DontRequireReceiver);
-						// pickUpBtnState is never set back to true here, so this allows one
-						// pickup.
+						// One pickup per press: the key must be let go before the next.
 						pickUpBtnState = false;
+					}
+					else if(!Input.GetKey(use))
+					{
+						pickUpBtnState = true;
 					}
 				}
 			}

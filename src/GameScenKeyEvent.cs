@@ -11,8 +11,8 @@ public class GameScenKeyEvent : MonoBehaviour
 	// Update is called once per frame
 	void Update () {
 	
-		// GetKey is true every frame Escape is held, so backLastLevel may run repeatedly.
-		if (Input.GetKey(KeyCode.Escape))
+		// Once per press: GetKeyUp is true only on the frame Escape is released.
+		if (Input.GetKeyUp(KeyCode.Escape))
 		{
 			LevelController.GetInstance().backLastLevel();
 		}

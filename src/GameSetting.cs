@@ -147,6 +147,7 @@ public class GameSetting {
 			userPack = JsonMapper.ToObject<UserPack>(packReader);
 		} catch (Exception e) {
 			Debug.LogError("Pack error:"+e);
+			userPack = JsonMapper.ToObject<UserPack>(new JsonReader((Resources.Load(RES_TEXT_PACK, typeof(TextAsset)) as TextAsset).text));
 		}
 		Debug.Log("userPack:"+userPack.pack.Length);
 		
@@ -489,16 +490,16 @@ public class GameSetting {
 		
 		bool result=false;
 		
-		// The up-front check is for a single unit, but num units are deducted, so the balance is
-		// not checked against the full cost. Always returns true once past the check.
+		// The balance is checked against the full cost of num units. Always returns true once past
+		// the check.
 		if(item.resource.gold>0){
 			Resource curResource=playerConfiguration.resource;
-			if(curResource.gold<item.resource.gold){
+			if(curResource.gold<item.resource.gold*num){
 				return false;
 			}
 		}else if(item.resource.cash>0){
 			Resource curResource=playerConfiguration.resource;
-			if(curResource.cash<item.resource.cash){
+			if(curResource.cash<item.resource.cash*num){
 				return false;
 			}
 		}
@@ -898,8 +899,8 @@ public class GameSetting {
 	}
 	
 	/// <summary>
-	/// The cash and gold set here are live amounts but go through (x+1)/4; e.g. cash 400 becomes
-	/// 100. versionCode is taken from the bundled file so the later migrations are skipped.
+	/// The cash and gold set here are live amounts, and save writes them in the stored form.
+	/// versionCode is taken from the bundled file so the later migrations are skipped.
 	/// missionPrecess must have at least two entries.
 	/// </summary>
 	public void reset15(){
@@ -915,7 +916,7 @@ public class GameSetting {
 		playerConfiguration.missionPrecess[0]=false;
 		playerConfiguration.missionPrecess[1]=false;
 		
-		playerConfiguration.resource=new Resource((playerConfiguration.gold+1)/4,(playerConfiguration.cash+1)/4);
+		playerConfiguration.resource=new Resource(playerConfiguration.gold,playerConfiguration.cash);
 		
 		
 		TextAsset weaponTable=Resources.Load(RES_TEXT_PLAYER, typeof(TextAsset)) as TextAsset;
@@ -941,8 +942,7 @@ public class GameSetting {
 
 
     /// <summary>
-    /// Same as reset15 but keeps mission 0 complete and uses pack28. Cash 3464 becomes (3464+1)/4 =
-    /// 866 live cash.
+    /// Same as reset15 but keeps mission 0 complete, gives 3464 cash and uses pack28.
     /// </summary>
     public void reset28() {
 
@@ -957,7 +957,7 @@ public class GameSetting {
         playerConfiguration.missionPrecess[0] = true ;
         playerConfiguration.missionPrecess[1] = false ;
 
-        playerConfiguration.resource = new Resource((playerConfiguration.gold + 1) / 4, (playerConfiguration.cash + 1) / 4);
+        playerConfiguration.resource = new Resource(playerConfiguration.gold, playerConfiguration.cash);
 
 
         TextAsset weaponTable = Resources.Load(RES_TEXT_PLAYER, typeof(TextAsset)) as TextAsset;

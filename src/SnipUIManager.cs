@@ -880,6 +880,7 @@ public class SnipUIManager : MonoBehaviour, IPauseCallback,IUIItemSlotCallback {
 		go.transform.localScale = new Vector3(1f,1f,1f);
 
 		NGUITools.PlaySound(alertClip);
+		go.GetComponent<MissionWarningWord>().SetWord(word);
 	}
 
 	/// <summary>

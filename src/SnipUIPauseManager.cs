@@ -15,9 +15,9 @@ public class SnipUIPauseManager : MonoBehaviour {
 	/// Closies the pause UI
 	/// </summary>
 	public void OnClose(){
-		// Frees the cursor again before play resumes.
-		Screen.showCursor = true;
-		Screen.lockCursor = false;
+		// Hides and locks the cursor again for aiming as play resumes.
+		Screen.showCursor = false;
+		Screen.lockCursor = true;
 		// Saves before the callback, so the resumed game and the next scene read the stored
 		// values.
 		saveState();

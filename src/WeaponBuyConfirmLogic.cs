@@ -168,6 +168,7 @@ public class WeaponBuyConfirmLogic : MonoBehaviour
 
             // Fills show the next-level value against the weapon's maximum, previewing the stats
             // after this purchase.
+            damageProgress.transform.localScale = WeaponUIProgress.GetScaleByRate(damageProgressBg, weapon.NextLevelRdamage, weapon.maxRdamage, damageProgress);
             accProgress.transform.localScale = WeaponUIProgress.GetScaleByRate(accProgressBg, weapon.NextLevelRacc, weapon.maxRacc, accProgress);
             fireProgress.transform.localScale = WeaponUIProgress.GetScaleByRate(fireProgressBg, weapon.NextLevelRfireRate, weapon.maxRfireRate, fireProgress);
             reloadProgress.transform.localScale = WeaponUIProgress.GetScaleByRate(reloadProgressBg, weapon.NextLevelRreloadRate, weapon.maxRreloadRate, reloadProgress);

@@ -131,6 +131,7 @@ public class ZombieAIV2 : MonoBehaviour
 
     private AnimationState animateWithName(String name)
     {
+        name = GetActualAnimName(name);
         foreach (AnimationState state in animation)
         {
             if (state.name == name)
@@ -217,9 +218,9 @@ public class ZombieAIV2 : MonoBehaviour
                 Vector3 position = zombie.transform.position;
                 position.z += Random.Range(-1f, 1f);
                 position.x += Random.Range(-1f, 1f);
-                // The apex height is negative, so each square root below gets a negative argument
-                // unless the throw origin and target sit below about -3 to -1 in y.
-                float zombieHeight = -2.0f + Random.Range(-1f, 1f);;
+                // The apex sits 1 to 3 above the higher of the throw origin and the target, so each
+                // square root below gets a positive argument.
+                float zombieHeight = Mathf.Max(throwTransform.position.y, GetTargetObject().transform.position.y + 0.7f) + 2.0f + Random.Range(-1f, 1f);;
                 
                 float targetX = GetTargetObject().transform.position.x + Random.Range(-0.25f, 0.25f);
                 float targetY = GetTargetObject().transform.position.y + 0.7f;

@@ -24,8 +24,8 @@ public class ZombieAttackLeftRightState : ZombieAttackState
         public AttackState(FSMStateMachine stateMachine, ZombieAttackState parentState) : base(stateMachine)
         {
             this.parentState = parentState;
-            // The first swing is rolled here; each entry plays the stored name and then rolls the
-            // next one.
+            // The first swing is rolled here; each entry plays the stored name and each exit rolls
+            // the next one.
             attackName = Random.Range(0, 2) != 0 ? "attack2" : "attack1";
         }
 
@@ -34,14 +34,11 @@ public class ZombieAttackLeftRightState : ZombieAttackState
         {
             startTime = Time.time;
             parentState.zombieAI.playAnimation(attackName);
-            attackName = Random.Range(0, 2) != 0 ? "attack2" : "attack1";
             isAttackDone = false;
         }
 
         public override void DoExecute()
         {
-            // By this point attackName already holds the next roll, so timing and direction may
-            // not match the clip that is playing.
             float length = parentState.zombieAI.getAnimationTime(attackName);
             if (Time.time - startTime > length)
             {
@@ -60,6 +57,7 @@ public class ZombieAttackLeftRightState : ZombieAttackState
 
         public override void DoExit()
         {
+            attackName = Random.Range(0, 2) != 0 ? "attack2" : "attack1";
         }
     }
 }

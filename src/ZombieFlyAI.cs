@@ -84,7 +84,7 @@ public class ZombieFlyAI : MonoBehaviour  {
         }
         Debug.Log("init zombieObject:" + zombieObject + " " + this.gameObject);
         // The player is looked up by exact object name; if it is absent, playerPropsManager stays
-        // null and the methods that read zombieAttractTarget through it will throw.
+        // null and the enemy goes for its follow target alone.
         GameObject playerObject = GameObject.Find("!!!FPS Player Main");
         if (playerObject != null)
         {
@@ -333,7 +333,7 @@ public class ZombieFlyAI : MonoBehaviour  {
 	{
 		// The decoy only wins while the real target is at least meleeAttackRange away; up close
 		// the enemy always turns back to the real target.
-		if(playerPropsManager.zombieAttractTarget != null && getFollowTargetDistance() >= meleeAttackRange){
+		if(playerPropsManager != null && playerPropsManager.zombieAttractTarget != null && getFollowTargetDistance() >= meleeAttackRange){
 			return meleeAttackFollowRange;
 		}
 		return meleeAttackRange;
@@ -344,7 +344,7 @@ public class ZombieFlyAI : MonoBehaviour  {
 	/// </summary>
 	GameObject GetTargetObject()
 	{
-		if(playerPropsManager.zombieAttractTarget != null && getFollowTargetDistance() >= meleeAttackRange){
+		if(playerPropsManager != null && playerPropsManager.zombieAttractTarget != null && getFollowTargetDistance() >= meleeAttackRange){
 			return playerPropsManager.zombieAttractTarget.gameObject;
 		}
 		return followTarget.gameObject;
@@ -396,7 +396,7 @@ public class ZombieFlyAI : MonoBehaviour  {
 
 	bool isZombieAttractTarget()
 	{
-		if(playerPropsManager.zombieAttractTarget != null && getFollowTargetDistance() >= meleeAttackRange)
+		if(playerPropsManager != null && playerPropsManager.zombieAttractTarget != null && getFollowTargetDistance() >= meleeAttackRange)
 		{
 			return true;
 		}
@@ -434,6 +434,10 @@ public class ZombieFlyAI : MonoBehaviour  {
                 state = State.Move;
             }
         }
+        if (state == State.Move && (followTarget == null || followTarget.transform == null))
+        {
+            state = State.Idle;
+        }
         if (state == State.Move)
         {
             float distance = getDistance();
@@ -447,11 +451,6 @@ public class ZombieFlyAI : MonoBehaviour  {
             {
                 action = Action.attack;
                 StartCoroutine("attackAction");
-            }
-
-            if (followTarget == null || followTarget.transform == null)
-            {
-                state = State.Idle;
             }
         }
         if (hp <= 0 && state != State.Dead)

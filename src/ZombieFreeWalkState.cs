@@ -71,13 +71,13 @@ public class ZombieFreeWalkState : FSMBaseState {
 			// enemy's angularSpeed.
 			parentState.zombieAI.agent.speed = 1f;
 			parentState.zombieAI.agent.angularSpeed = parentState.zombieAI.angularSpeed * zombieMotionSpeed/2;
+			parentState.zombieAI.agent.SetDestination(destination);
 		}
 		
 		public override void DoExecute(){
-			parentState.zombieAI.agent.SetDestination(destination);
-			// No path means the destination was reached or is unreachable, and either one returns
-			// to idle.
-			if(!parentState.zombieAI.agent.hasPath ){
+			// Once the path is worked out, no path means the destination was reached or is
+			// unreachable, and either one returns to idle.
+			if(!parentState.zombieAI.agent.pathPending && !parentState.zombieAI.agent.hasPath ){
 				stateMachine.changeToNextState(parentState.states["idle"]);
 			}
 		}

@@ -26,7 +26,7 @@ public class EndlessRoundTests
 	[Fact]
 	public void ARoundPlaysUntilAZombieIsShotDeadAndTheKillIsCounted()
 	{
-		Host host = Round();
+		Host host = Round(() => gs.playerConfiguration.maxEndlessSniperWave = 10);
 		Assert.Contains("label WaveLabel: 1\nlabel AmmoLabel: 5/\nlabel Ammo2Label: 15\n", host.Show());
 		host.Run(3);
 		Assert.Contains("sprite ScopeSprite: scope\n", host.Show());
@@ -37,6 +37,19 @@ public class EndlessRoundTests
 		Assert.Equal(3, rifle.bulletsLeft);
 		Assert.Contains("label KillNumLabel: 0/1\n", host.Show());
 		Assert.Equal(1000 + 100 + 200, gs.playerConfiguration.resource.cash);
+		Assert.Equal(10, gs.playerConfiguration.maxEndlessSniperWave);
+	}
+
+	[Fact]
+	public void EachGrenadeCarriesItsOwnDamage()
+	{
+		Host host = Round(() => { gs.addPackItem(new UserPack.PackItem("100002", 1, 0)); gs.addPackItem(new UserPack.PackItem("100003", 1, 0)); }, false);
+		host.Run(0.5f);
+		player.throwHighGrenade();
+		Assert.Equal(gs.weaponConfiguration.highGrenade.damage, ((HighGrenade)UnityEngine.Object.FindObjectOfType(typeof(HighGrenade))).damage);
+		host.Run(0.5f);
+		player.throwBurnGrenade();
+		Assert.Equal(gs.weaponConfiguration.burnGrenade.damage, ((BurnGrenade)UnityEngine.Object.FindObjectOfType(typeof(BurnGrenade))).damage);
 	}
 
 	[Fact]
@@ -182,6 +195,38 @@ public class EndlessRoundTests
 		Assert.False(z.GetComponentInChildren<ZombieBody>().GetComponent<Collider>().enabled);
 		host.Run(3.1f);
 		Assert.True(z == null);
+	}
+
+	// Records each swing's side with the attack clip that is playing.
+	class SwingRecorder : FSMFemaleZombieAI
+	{
+		public string swings = "";
+		public override void attackTarget(AttackDirection side)
+		{
+			foreach (AnimationState s in GetComponent<Animation>()) if (s.enabled && s.name.Contains("attack")) swings += side + ":" + s.name.Substring(s.name.IndexOf(']') + 1) + " ";
+			base.attackTarget(side);
+		}
+	}
+
+	[Fact]
+	public void ASwingStrikesFromTheSideOfItsClipAndAFreeZombieWalks()
+	{
+		Host host = Round(null, false);
+		SwingRecorder z = ((GameObject)UnityEngine.Object.Instantiate(ZombiePrefabs.Zombie("Recorder", typeof(SwingRecorder)), new Vector3(0, 0, 3), Quaternion.Euler(0, 180, 0))).GetComponent<SwingRecorder>();
+		z.gameObject.SetActive(true);
+		host.Frame();
+		z.attackRange = 6;
+		host.Run(12);
+		Assert.Matches("^((left:attack1|right:attack2) ){4,}$", z.swings);
+		Assert.Contains("left", z.swings);
+		Assert.Contains("right", z.swings);
+		FSMZombieAI free = ((GameObject)UnityEngine.Object.Instantiate(Resources.Load("Zombies/nan_jiangshi"), new Vector3(0, 0, 20), Quaternion.identity)).GetComponent<FSMZombieAI>();
+		free.isFree = true;
+		int asks = 0;
+		free.GetNextFreeWalkPositionDelegate = () => { asks++; return new Vector3(5, 0, 20); };
+		free.gameObject.SetActive(true);
+		for (int i = 0; i < 900 && free.transform.position.x < 2; i++) host.Frame();
+		Assert.Equal(1, asks);
 	}
 
 	[Fact]

@@ -55,6 +55,7 @@ public class EquipShopTests
 		Assert.Contains("sprite PriceIcon: cash\n", s);
 		Assert.Equal(116f, Width("NextAccBg"));
 		Assert.Equal(100f, Width("NextAccBar"));
+		Assert.Equal(76f, Width("NextDamageBar"));
 		host.Command("click BuyConfirmBtn");
 		s = host.Show();
 		Assert.DoesNotContain("ConfirmText", s);
@@ -82,6 +83,8 @@ public class EquipShopTests
 		host.Command("click highGrenade/BuyBtn");
 		Assert.Equal(0, gs.getPackItemNum("100002"));
 		Assert.Contains("label TopGold: 14\nlabel TopCash: 599\n", host.Show());
+		Assert.False(gs.buyItems(gs.weaponConfiguration.normalGrenade, 2));
+		Assert.Equal(new Resource(14, 599), gs.playerConfiguration.resource);
 	}
 
 	[Fact]

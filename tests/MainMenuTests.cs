@@ -108,6 +108,16 @@ public class MainMenuTests
 		host.Load("GamePanel");
 		host.Command("key Escape");
 		Assert.Equal("GamePanel", Application.loadedLevelName);
+		// Held over several frames, it still goes back one level.
+		LevelController.GetInstance().loadLevel("weapon");
+		host.Frame();
+		LevelController.GetInstance().loadLevel("GamePanel");
+		host.Frame();
+		Input.Press(KeyCode.Escape);
+		host.Frames(3);
+		Input.Release(KeyCode.Escape);
+		host.Frame();
+		Assert.Equal("weapon", Application.loadedLevelName);
 	}
 
 	[Fact]

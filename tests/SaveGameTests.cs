@@ -74,10 +74,18 @@ public class SaveGameTests
 		Assert.Equal(new[] { "100002", "400002", "300001" }, new[] { p.grenade.itemId, p.glove.itemId, p.bulletProof.itemId });
 	}
 
+	[Fact]
+	public void ACorruptSavedPackGivesTheBundledOne()
+	{
+		Start();
+		PlayerPrefs.SetString("UserPackKey", "{\"pack\":[{\"id\":");
+		Assert.Equal("20001", Start(prefs).userPack.pack[0].id);
+	}
+
 	[Theory]
 	[InlineData(5, 49, 180, 1000, "20001,100001,200001")]
-	[InlineData(20, 15, 45, 100, "20001")]
-	[InlineData(30, 28, 45, 866, "20001,100001,200004")]
+	[InlineData(20, 15, 180, 400, "20001")]
+	[InlineData(30, 28, 180, 3464, "20001,100001,200004")]
 	[InlineData(15, 15, 7, 7, "20001,100001,200001")]
 	public void UnfinishedTutorialsGoBackToTheirCheckpoint(int saved, int state, int gold, int cash, string pack)
 	{

@@ -149,6 +149,41 @@ public class StoryMissionTests
 	}
 
 	[Fact]
+	public void AWalkerOfAnotherKindFlinchesWithItsOwnClipAndThrowsAtThePlayer()
+	{
+		Host host = Start("sniper_zombie_1");
+		ZombieAIV2 walker = Find<ZombieAIV2>("MaleZombie");
+		walker.zombieSort = ZombieAIV2.ZombieSort.crawl_jiangshi;
+		walker.GetComponentInChildren<ZombieBody>().SendMessage("ApplyDamage", 1f);
+		Assert.Contains("animation MaleZombie: [6]hit1\n", host.Show());
+		walker.zombieSort = ZombieAIV2.ZombieSort.remote_jiangshi;
+		walker.throwObject = new GameObject("Rock");
+		walker.throwTransform = walker.transform;
+		walker.attackTarget(ZombieAIV2.AttackDirection.unknow);
+		host.Frame();
+		Vector3 v = GameObject.Find("Rock(Clone)").GetComponent<Rigidbody>().velocity;
+		Assert.True(v.y > 0 && v.z < 0);
+	}
+
+	[Fact]
+	public void AFlyerGoesOnWithoutThePlayersPropsAndIdlesWhenItsTargetIsGone()
+	{
+		Host host = new Host(Path.GetTempFileName(), 1, new StringWriter());
+		Gs.refreshGameSetting();
+		host.Load("sniper_zombie_1");
+		ZombieFlyAI flyer = Find<ZombieFlyAI>("fly_zombie");
+		GameObject main = GameObject.Find("!!!FPS Player Main");
+		main.name = "Main";
+		host.Frame();
+		Vector3 from = flyer.transform.position;
+		host.Run(0.5f);
+		Assert.True(flyer.transform.position.z < from.z - 1);
+		Object.Destroy(Player.gameObject);
+		host.Frames(2);
+		Assert.Equal(ZombieFlyAI.State.Idle, flyer.state);
+	}
+
+	[Fact]
 	public void ZombiesTurnToTheDecoyUntilItDies()
 	{
 		Host host = Start("sniper_zombie_2", gs => gs.rewardItems(Wc.zombieAttractTarget, 1));

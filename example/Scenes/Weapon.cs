@@ -44,6 +44,7 @@ public static class WeaponScene
 			c.priceLabel = Host.Label(p, "Price");
 			c.damageLabel = Host.Label(p, "NextDamage");
 			c.damageProgressBg = Host.Sprite(p, "NextDamageBg", "barBg");
+			c.damageProgress = Host.Sprite(p, "NextDamageBar", "bar");
 			UISprite[] b = Bars(p, "Next");
 			c.accProgressBg = b[0]; c.accProgress = b[1]; c.fireProgressBg = b[2]; c.fireProgress = b[3];
 			c.reloadProgressBg = b[4]; c.reloadProgress = b[5]; c.clipProgressBg = b[6]; c.clipProgress = b[7];

@@ -5,14 +5,17 @@ namespace UnityEngine
 	{
 		public float speed = 3.5f, angularSpeed = 120f;
 		Vector3 dest;
-		bool moving;
+		bool moving, pending;
+		// A new path is worked out by the next engine update; until then the old one (if any) is kept.
 		public bool hasPath { get { return moving; } }
-		public bool SetDestination(Vector3 target) { dest = target; moving = true; return true; }
+		public bool pathPending { get { return pending; } }
+		public bool SetDestination(Vector3 target) { dest = target; pending = true; return true; }
 		public void ActivateCurrentOffMeshLink(bool activated) { } // a flat mesh has no off-mesh links
 
 		// Each frame: walk on the ground plane toward the destination at speed and turn toward it; the path ends there.
 		internal override void EngineUpdate()
 		{
+			if (pending) { pending = false; moving = true; }
 			if (!moving) return;
 			Vector3 to = dest - transform.position; to.y = 0f;
 			float d = to.magnitude, step = speed * Time.deltaTime;
