@@ -49,7 +49,7 @@ public class EndlessScoreViewController : MonoBehaviour {
 	Vector3 missionTimeGameObjectPosition;
 	int originalLevel;
 	Resource zombieKillAddResource;
-	MissionReward m;
+	MissionReward missionReward;
 	int level;
 	Vector3 killsGameObjectPosition;
 	Vector3 headshotsGameObjectPosition;
@@ -199,18 +199,18 @@ public class EndlessScoreViewController : MonoBehaviour {
 	void Start () {
 		// Resets time scale in case the run ended while slowed or paused.
 		Time.timeScale = 1.0f;
-		m = LevelController.GetInstance ().transmitObject as MissionReward;
+		missionReward = LevelController.GetInstance ().transmitObject as MissionReward;
 		// With no result passed in, the test fields build a sample reward so the screen can be run
 		// on its own.
-		if (m == null) {
-			m = new MissionReward();
-			m.time = testMissionTime;
-			m.kills = testKills;
-			m.headshots = testHeadshots;
-			m.exp = testExp;
-			m.isSuccess = true;
-			m.lostHP = 0;
-			m.endlessResource = new Resource(999,999);
+		if (missionReward == null) {
+			missionReward = new MissionReward();
+			missionReward.time = testMissionTime;
+			missionReward.kills = testKills;
+			missionReward.headshots = testHeadshots;
+			missionReward.exp = testExp;
+			missionReward.isSuccess = true;
+			missionReward.lostHP = 0;
+			missionReward.endlessResource = new Resource(999,999);
 		}
 
 		// startInit must run before the coroutines because it records the target positions they
@@ -232,27 +232,27 @@ public class EndlessScoreViewController : MonoBehaviour {
 		
 		// The rank is worked out here but not used afterwards; the rank reward comes from
 		// endlessResource.
-		if (m.wave <= 5) {
+		if (missionReward.wave <= 5) {
 			missionRank = MissionReward.Rank.C;
-		} else if (m.wave <= 20) {
+		} else if (missionReward.wave <= 20) {
 			missionRank = MissionReward.Rank.B;
-		} else if (m.wave <= 40) {
+		} else if (missionReward.wave <= 40) {
 			missionRank = MissionReward.Rank.A;
 		} else {
 			missionRank = MissionReward.Rank.S;
 		}
 
-		Resource rankResource = m.endlessResource;
+		Resource rankResource = missionReward.endlessResource;
 
-		if (m.wave > GameSetting.GetInstance ().playerConfiguration.maxEndlessSniperWave) {
-			GameSetting.GetInstance ().playerConfiguration.maxEndlessSniperWave = m.wave;
+		if (missionReward.wave > GameSetting.GetInstance ().playerConfiguration.maxEndlessSniperWave) {
+			GameSetting.GetInstance ().playerConfiguration.maxEndlessSniperWave = missionReward.wave;
 		}
 
-		ThirdPartUtil.CountlyEvent ("ENDLESSSNIPER", "WAVE", m.wave.ToString ());
+		ThirdPartUtil.CountlyEvent ("ENDLESSSNIPER", "WAVE", missionReward.wave.ToString ());
 
-		zombieKillAddResource = m.resource;
+		zombieKillAddResource = missionReward.resource;
 		
-		headshotAddResource = new Resource (0, m.headshotCash);
+		headshotAddResource = new Resource (0, missionReward.headshotCash);
 		
 		totalResource = rankResource + zombieKillAddResource + headshotAddResource;
 		
@@ -281,14 +281,14 @@ public class EndlessScoreViewController : MonoBehaviour {
 
 		itemSlot.gameObject.SetActive (false);
 
-		waveLabel.text = GameSetting.GetInstance().wordManager.GetWord("uiEndlessSniper1") + " " + m.wave + " " + GameSetting.GetInstance().wordManager.GetWord("uiEndlessSniper2");
+		waveLabel.text = GameSetting.GetInstance().wordManager.GetWord("uiEndlessSniper1") + " " + missionReward.wave + " " + GameSetting.GetInstance().wordManager.GetWord("uiEndlessSniper2");
 		
 		// Level and rate are read before and after adding experience to find whether a level was
 		// gained.
 		originalXPRate = GameSetting.GetInstance().playerConfiguration.GetLevelRate();
 		originalLevel = GameSetting.GetInstance().playerConfiguration.GetLevel();
 		
-		GameSetting.GetInstance().playerConfiguration.experience += m.exp;
+		GameSetting.GetInstance().playerConfiguration.experience += missionReward.exp;
 		
 		XPRate = GameSetting.GetInstance().playerConfiguration.GetLevelRate();
 		level = GameSetting.GetInstance().playerConfiguration.GetLevel();
@@ -329,9 +329,9 @@ public class EndlessScoreViewController : MonoBehaviour {
 		headshotsGameObject.transform.localPosition  = new Vector3 (widget_x1, headshotsGameObject.transform.localPosition.y, headshotsGameObject.transform.localPosition.z);
 		xpGameObject.transform.localPosition  = new Vector3 (widget_x1, xpGameObject.transform.localPosition.y, xpGameObject.transform.localPosition.z);
 		
-		(missionTime).GetComponent<WordCountAnimation> ().endNum = m.time;
-		(kills).GetComponent<WordCountAnimation> ().endNum = m.kills;
-		(headshots).GetComponent<WordCountAnimation> ().endNum = m.headshots;
+		(missionTime).GetComponent<WordCountAnimation> ().endNum = missionReward.time;
+		(kills).GetComponent<WordCountAnimation> ().endNum = missionReward.kills;
+		(headshots).GetComponent<WordCountAnimation> ().endNum = missionReward.headshots;
 	}
 
 

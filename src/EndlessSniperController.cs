@@ -420,22 +420,21 @@ public class EndlessSniperController : MonoBehaviour, IPlayerState, IStoryContro
     /// from the view centre, and only hits more than 20 degrees off centre raise the directional
     /// hurt indicator.
     /// </summary>
-    private void checkDamageSource(Vector3 v)
+    private void checkDamageSource(Vector3 sourcePosition)
     {
-        Vector3 d = Camera.main.transform.InverseTransformDirection(v - Camera.main.transform.position);
-        Vector3 an = Quaternion.FromToRotation(d, new Vector3(0, 0, 1)).eulerAngles;
+        Vector3 d = Camera.main.transform.InverseTransformDirection(sourcePosition - Camera.main.transform.position);
+        Vector3 angles = Quaternion.FromToRotation(d, new Vector3(0, 0, 1)).eulerAngles;
         // Euler angles come back in 0..360. Folding them gives 0..180 off-axis, so 340 becomes 20.
-        if (an.x > 180)
+        if (angles.x > 180)
         {
-            an.x = 360 - an.x;
+            angles.x = 360 - angles.x;
         }
-        if (an.y > 180)
+        if (angles.y > 180)
         {
-            an.y = 360 - an.y;
+            angles.y = 360 - angles.y;
         }
-        if (an.x > 20 || an.y > 20)
+        if (angles.x > 20 || angles.y > 20)
         {
-            Quaternion rotateToRight = Quaternion.FromToRotation(d, new Vector3(1, 0, 0));
             // The indicator angle is measured around the view axis: a source straight to the right
             // gives 180-90 = 90, negated to -90, and a source straight above gives 90-90 = 0.
             float angle = Vector3.Angle(Vector3.left, new Vector3(d.x, d.y, 0));
@@ -448,7 +447,7 @@ public class EndlessSniperController : MonoBehaviour, IPlayerState, IStoryContro
             Debug.Log("checkDamageSource:" + d);
             GotHurt(angle);
         }
-        Debug.DrawLine(v, Camera.main.transform.position, Color.blue, 3);
+        Debug.DrawLine(sourcePosition, Camera.main.transform.position, Color.blue, 3);
     }
 
     public static int compareVector3(Vector3 v1, Vector3 v2)
@@ -772,7 +771,6 @@ public class EndlessSniperController : MonoBehaviour, IPlayerState, IStoryContro
             painKickSideAmt = -50;
         }
 
-        Quaternion painKickRotation = Quaternion.Euler(Camera.main.transform.localRotation.eulerAngles - new Vector3(painKickUpAmt, painKickSideAmt, 0));
         yield return new WaitForSeconds(0.5f);
         float r = UnityEngine.Random.Range(0, 2) != 0 ? 1 : -1;
         object[] args = new object[] {
@@ -949,7 +947,7 @@ public class EndlessSniperController : MonoBehaviour, IPlayerState, IStoryContro
                 item.num--;
                 setting.save();
 
-                GameObject clone = (GameObject)(GameObject)Instantiate(Resources.Load("Prefabs/grenades_3"), transform.position + transform.rotation * new Vector3(1, 1, 0), UnityEngine.Random.rotation);
+                GameObject clone = (GameObject)Instantiate(Resources.Load("Prefabs/grenades_3"), transform.position + transform.rotation * new Vector3(1, 1, 0), UnityEngine.Random.rotation);
                 clone.GetComponent<BurnGrenade>().damage = setting.weaponConfiguration.burnGrenade.damage;
                 clone.SetActive(true);
                 GameObject FPSWeapon = GameObject.Find("FPS Weapons");
@@ -984,7 +982,7 @@ public class EndlessSniperController : MonoBehaviour, IPlayerState, IStoryContro
                 item.num--;
                 setting.save();
 
-                GameObject clone = (GameObject)(GameObject)Instantiate(Resources.Load("Prefabs/grenades_2"), transform.position + transform.rotation * new Vector3(1, 1, 0), UnityEngine.Random.rotation);
+                GameObject clone = (GameObject)Instantiate(Resources.Load("Prefabs/grenades_2"), transform.position + transform.rotation * new Vector3(1, 1, 0), UnityEngine.Random.rotation);
                 clone.GetComponent<HighGrenade>().damage = setting.weaponConfiguration.highGrenade.damage;
                 clone.SetActive(true);
                 GameObject FPSWeapon = GameObject.Find("FPS Weapons");
@@ -1020,7 +1018,7 @@ public class EndlessSniperController : MonoBehaviour, IPlayerState, IStoryContro
                     item.num--;
                     setting.save();
 
-                    GameObject clone = (GameObject)(GameObject)Instantiate(Resources.Load("Prefabs/grenades_1"), transform.position + transform.rotation * new Vector3(1, 1, 0), UnityEngine.Random.rotation);
+                    GameObject clone = (GameObject)Instantiate(Resources.Load("Prefabs/grenades_1"), transform.position + transform.rotation * new Vector3(1, 1, 0), UnityEngine.Random.rotation);
                     clone.GetComponent<Grenade>().damage = setting.weaponConfiguration.normalGrenade.damage;
                     clone.SetActive(true);
                     GameObject FPSWeapon = GameObject.Find("FPS Weapons");

@@ -435,12 +435,12 @@ public class EndlessSniperUIManager : MonoBehaviour, IUIItemSlotCallback, IPause
 	{
 		ammoBg.spriteName = "oilFrame";
 		if(!hasGoldenClip) {
-			int ammo1 = (int)(ammo);
+			int ammoIntPart = (int)(ammo);
 			// Splits the fuel amount into a whole part and two decimals for the two labels. For
 			// example, 3.457 shows as "3." and "45"; the decimals are truncated, not rounded.
-			int ammo2 = (int)((ammo -ammo1) * 100);
-			ammoLabel.text = "" + ammo1 + ".";
-			ammo2Label.text = ammo2.ToString("00");
+			int ammoDecPart = (int)((ammo -ammoIntPart) * 100);
+			ammoLabel.text = "" + ammoIntPart + ".";
+			ammo2Label.text = ammoDecPart.ToString("00");
 			hasGoldenClipSign.gameObject.SetActive(false);
 		} else {
 			ammoLabel.text = "=";
@@ -559,7 +559,7 @@ public class EndlessSniperUIManager : MonoBehaviour, IUIItemSlotCallback, IPause
 	public void setTouchDisable() {
 		// Turns off mouse, touch and keyboard input on the main UI camera. Nothing in this class
 		// turns them back on.
-		UICamera uiCamera = UICamera.mainCamera.GetComponent<UICamera>() as UICamera;
+		UICamera uiCamera = UICamera.mainCamera.GetComponent<UICamera>();
 		uiCamera.useMouse = false;
 		uiCamera.useTouch = false;
 		uiCamera.useKeyboard = false;

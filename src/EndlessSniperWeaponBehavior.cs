@@ -282,12 +282,12 @@ public class EndlessSniperWeaponBehavior : MonoBehaviour {
 
 		float timeAlreadyPass = 0;
 		for (float time = 0.1f; time < 1; time += 0.2f) {
-			Vector3 v = shootDirection.normalized * bulletSpeed;
-			float sx = v.x * time;
+			Vector3 velocity = shootDirection.normalized * bulletSpeed;
+			float sx = velocity.x * time;
 			// Adds 0.5 times 10 times time squared to the vertical travel, so the checked distance
 			// grows with time; the ray itself still follows shootDirection.
-			float sy = v.y * time + 10 * time * time * 0.5f;
-			float sz = v.z * time;
+			float sy = velocity.y * time + 10 * time * time * 0.5f;
+			float sz = velocity.z * time;
 			Vector3 realDirection = new Vector3(sx, sy, sz);
 			float range = realDirection.magnitude;
 			RaycastHit hit;

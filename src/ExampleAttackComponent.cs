@@ -17,6 +17,6 @@ public class ExampleAttackComponent : MonoBehaviour
 	public void RangedAttack (AIBehaviors_AttackData attackData)
 	{
 		GameObject go 		= Instantiate(projectilePrefab, launchPointWeapon.position, transform.rotation) as GameObject;
-		(go.GetComponent<ExampleProjectile>() as ExampleProjectile).damage = attackData.damage;
+		go.GetComponent<ExampleProjectile>().damage = attackData.damage;
 	}
 }

@@ -277,11 +277,11 @@ public class FPSPlayer : MonoBehaviour
 	/// This shows a direction indicator only when the source is more than 20 degrees off the view
 	/// centre, in pitch or yaw.
 	/// </summary>
-	private void checkDamageSource(Vector3 v)
+	private void checkDamageSource(Vector3 sourcePosition)
 	{
 		
 		// This uses a direction rather than a point, so camera scale does not affect the offset.
-		Vector3 localPos = Camera.main.transform.InverseTransformDirection(v - Camera.main.transform.position);
+		Vector3 localPos = Camera.main.transform.InverseTransformDirection(sourcePosition - Camera.main.transform.position);
 		Vector3 relativeHitPos = Quaternion.FromToRotation(localPos,new Vector3(0,0,1)).eulerAngles;
 		// Euler angles fall in 0..360, and this folds them to 0..180 so 350 degrees counts as 10
 		// off centre.
@@ -294,7 +294,6 @@ public class FPSPlayer : MonoBehaviour
 			relativeHitPos.y = (360f-relativeHitPos.y);
 		}
 		if(relativeHitPos.x>20 || relativeHitPos.y>20 ){
-			Quaternion subVec = Quaternion.FromToRotation(localPos,new Vector3(1,0,0));
 			// This gives the angle of the source around the view axis, measured from screen-left.
 			// Below centre it is mirrored to 0..360, then shifted and negated. Directly above
 			// (0,1) gives 90, which becomes 0; right (1,0) gives 180, which becomes -90.
@@ -306,7 +305,7 @@ public class FPSPlayer : MonoBehaviour
 			Debug.Log("checkDamageSource:"+localPos);
 			mPlayerPropsManager.GotHurt(subAngle);
 		}
-		Debug.DrawLine(v,Camera.main.transform.position,Color.blue,3);
+		Debug.DrawLine(sourcePosition,Camera.main.transform.position,Color.blue,3);
 	}
 	/// <summary>
 	/// Death sends OnPlayerDie, then disables every MonoBehaviour under the parent except iTween,
@@ -322,7 +321,7 @@ public class FPSPlayer : MonoBehaviour
 		// The shadow projector is reparented off the camera before the camera is animated or
 		// disabled.
 		shadow.transform.parent = Camera.main.transform.parent;
-		Component[] componentsInChildren = ((Component)((Component) transform.parent).transform).gameObject.GetComponentsInChildren(typeof(MonoBehaviour));
+		Component[] componentsInChildren = transform.parent.gameObject.GetComponentsInChildren(typeof(MonoBehaviour));
                 foreach (var behavior in componentsInChildren)
                     {
                         var mono = behavior as MonoBehaviour;
@@ -353,7 +352,7 @@ public class FPSPlayer : MonoBehaviour
 			LevelFade.GetComponent<LevelLoadFade>().FadeAndLoadLevel(Color.black, fadeTime, false);	
 			shadow.transform.parent = Camera.main.transform.parent;
 			restarting = true;
-			Component[] componentsInChildren = ((Component) transform.parent).transform.gameObject.GetComponentsInChildren(typeof(MonoBehaviour));
+			Component[] componentsInChildren = transform.parent.gameObject.GetComponentsInChildren(typeof(MonoBehaviour));
 					foreach (var behavior in componentsInChildren)
 		                    {
 		                        var mono = behavior as MonoBehaviour;
@@ -447,7 +446,7 @@ public class FPSPlayer : MonoBehaviour
 	}
 	void Start()
 	{
-		mPlayerPropsManager = ((GameObject)gameObject.transform.parent.gameObject).GetComponent<PlayerPropsManager>();
+		mPlayerPropsManager = gameObject.transform.parent.gameObject.GetComponent<PlayerPropsManager>();
 		mStoryController = GameObject.Find("StoryController").GetComponent<StoryController>();
 		damageHasReceived = 0;
 		// -1 means no armour. It stays -1 unless the configured item id matches a bulletProofs

@@ -22,12 +22,12 @@ public class FixUIMatrix : MonoBehaviour {
   /// with no root every term but WDelta is zero.
   /// </summary>
   private void calculatorWW () {
-    float WW = 0;
+    float rootWidth = 0;
     float anchorW = 0;
     float anchorPos = 0;
     float CurPos = 0;
     if(root != null) {
-      WW = root.GetFixedWidth();
+      rootWidth = root.GetFixedWidth();
       CurPos = root.GetFixedPosition(transform.position).x;
     }
     if(anchor != null && root != null) {
@@ -35,25 +35,25 @@ public class FixUIMatrix : MonoBehaviour {
       anchorPos = root.GetFixedPosition(anchor.position).x;
     }
     // Example: WWidthRate 0.25, root width 800, WDelta 10, other rates 0 gives width 210.
-    float newW = WWidthRate * WW + WAnchorWidthRate * anchorW  + WAnchorPositionRate * anchorPos + WPositionX * CurPos + WDelta;
+    float newW = WWidthRate * rootWidth + WAnchorWidthRate * anchorW  + WAnchorPositionRate * anchorPos + WPositionX * CurPos + WDelta;
     Vector3 scale = transform.localScale;
     scale.x = newW;
     transform.localScale = scale;
   }
 
   private void calculatorXX () {
-    float WW = 0;
+    float rootWidth = 0;
     float anchorW = 0;
     float anchorPos = 0;
     if(root != null) {
-      WW = root.GetFixedWidth();
+      rootWidth = root.GetFixedWidth();
     }
     if(anchor != null && root != null) {
       anchorW = anchor.localScale.x;
       anchorPos = root.GetFixedPosition(anchor.position).x;
     }
     // Example: XWidthRate 0.5, root width 800, XDelta -20 gives x = 380 in fixed-root space.
-    float newX = XWidthRate * WW + XAnchorWidthRate * anchorW + XAnchorPositionRate * anchorPos + XDelta;
+    float newX = XWidthRate * rootWidth + XAnchorWidthRate * anchorW + XAnchorPositionRate * anchorPos + XDelta;
     Vector3 position = root.GetFixedPosition(transform.position);
     position.x = newX;
     transform.position = root.GetOriginalPosition(position);

@@ -166,8 +166,8 @@ public class GameSetting {
 			PlayerPrefs.SetString(PlayerConfigurationKey, playerConfigurationString);
 		}
 		try {
-			JsonReader packReader=new JsonReader(playerConfigurationString);
-			playerConfiguration = JsonMapper.ToObject<PlayerConfiguration>(packReader);
+			JsonReader playerConfigurationReader=new JsonReader(playerConfigurationString);
+			playerConfiguration = JsonMapper.ToObject<PlayerConfiguration>(playerConfigurationReader);
 			// Stored gold and cash hold value*4-1 (see save), so (x+1)/4 recovers the live amount;
 			// e.g. stored 719 gives 180 gold. Keep this in step with save and the reset methods.
 			playerConfiguration.resource=new Resource((playerConfiguration.gold+1)/4,(playerConfiguration.cash+1)/4);
@@ -182,8 +182,8 @@ public class GameSetting {
 			playerConfigurationString=playerConfigurationText.text;
 			
 			PlayerPrefs.SetString(PlayerConfigurationKey, playerConfigurationString);
-			JsonReader packReader=new JsonReader(playerConfigurationString);
-			playerConfiguration = JsonMapper.ToObject<PlayerConfiguration>(packReader);
+			JsonReader playerConfigurationReader=new JsonReader(playerConfigurationString);
+			playerConfiguration = JsonMapper.ToObject<PlayerConfiguration>(playerConfigurationReader);
 			playerConfiguration.resource=new Resource((playerConfiguration.gold+1)/4,(playerConfiguration.cash+1)/4);
 			
 			playerConfigurationText=Resources.Load(RES_TEXT_PACK, typeof(TextAsset)) as TextAsset;
@@ -235,8 +235,8 @@ public class GameSetting {
 			Debug.LogError("player configuration not exists");
 		}
 		Debug.Log("weapon:"+weaponTable.text);
-		JsonReader TestReader=new JsonReader(weaponTable.text);
-		weaponConfiguration = JsonMapper.ToObject<WeaponConfiguration>(TestReader);
+		JsonReader weaponReader=new JsonReader(weaponTable.text);
+		weaponConfiguration = JsonMapper.ToObject<WeaponConfiguration>(weaponReader);
 		
 		List<string> weaponIds=new List<string>();
 		// A weapon spans several rows, one per level; this gathers each distinct id once, keeping
@@ -488,7 +488,6 @@ public class GameSetting {
 	
 	public bool buyItems(WeaponConfiguration.ShopItem item,int num){
 		
-		bool result=false;
 		
 		// The balance is checked against the full cost of num units. Always returns true once past
 		// the check.
@@ -578,8 +577,8 @@ public class GameSetting {
             // Ticks / 10000000 / 60 / 60 / 24 is a day count; a new calendar day or a used-up
             // duration starts a fresh 60 to 119 minute offer. Random.Range with ints excludes the
             // upper bound.
-            long prev = (long)(Int64.Parse(playerConfiguration.specialOffStartTime) / 10000000 / 60 / 60 / 24);
-            long now = (long)(System.DateTime.Now.ToLocalTime().Ticks / 10000000 / 60 / 60 / 24);
+            long prev = Int64.Parse(playerConfiguration.specialOffStartTime) / 10000000 / 60 / 60 / 24;
+            long now = System.DateTime.Now.ToLocalTime().Ticks / 10000000 / 60 / 60 / 24;
             if (now > prev || playerConfiguration.specialOffDurationMin <= 0) {
                 playerConfiguration.specialOffDurationMin = UnityEngine.Random.Range(60, 120);
                 playerConfiguration.specialOffStartTime = System.DateTime.Now.ToLocalTime().Ticks.ToString();
@@ -593,8 +592,8 @@ public class GameSetting {
 	public void checkSpinnerTime(){
 		// A new day resets the spinner list and caps free shuffles at 99. The stored time must be
 		// a tick string, or Int64.Parse throws.
-		long updateTime = (long)(Int64.Parse(playerConfiguration.lastUpdateSpinTime) / 10000000 / 60 / 60 / 24);
-		long today = (long)(System.DateTime.Now.ToLocalTime().Ticks / 10000000 / 60 / 60 / 24);
+		long updateTime = Int64.Parse(playerConfiguration.lastUpdateSpinTime) / 10000000 / 60 / 60 / 24;
+		long today = System.DateTime.Now.ToLocalTime().Ticks / 10000000 / 60 / 60 / 24;
 		if(today>updateTime){
 			Debug.Log("today:"+today);
 			playerConfiguration.lastUpdateSpinTime=System.DateTime.Now.ToLocalTime().Ticks.ToString();
@@ -619,9 +618,9 @@ public class GameSetting {
     public void checkVungleTime() {
         // A change of calendar day since the last stored ad time resets the daily count that
         // canShowVungle checks.
-        long a = (long)(Int64.Parse(playerConfiguration.lastVungleTime) / 10000000 / 60 / 60 / 24);
-        long b = (long)(System.DateTime.Now.ToLocalTime().Ticks / 10000000 / 60 / 60 / 24);
-        if (b > a) {
+        long lastVungleDay = Int64.Parse(playerConfiguration.lastVungleTime) / 10000000 / 60 / 60 / 24;
+        long today = System.DateTime.Now.ToLocalTime().Ticks / 10000000 / 60 / 60 / 24;
+        if (today > lastVungleDay) {
             playerConfiguration.vungleTimes = 0;
         }
     }
@@ -876,11 +875,11 @@ public class GameSetting {
 		string playerConfigurationString;
 		
 		
-		TextAsset weaponTable=Resources.Load(RES_TEXT_PLAYER, typeof(TextAsset)) as TextAsset;
-		if(weaponTable==null){
+		TextAsset playerConfigurationText=Resources.Load(RES_TEXT_PLAYER, typeof(TextAsset)) as TextAsset;
+		if(playerConfigurationText==null){
 			Debug.LogError("weapon configuration not exists");
 		}
-		playerConfigurationString=weaponTable.text;
+		playerConfigurationString=playerConfigurationText.text;
 		PlayerPrefs.SetString(PlayerConfigurationKey, playerConfigurationString);
 		
 		JsonReader playerConfigurationReader=new JsonReader(playerConfigurationString);
@@ -919,12 +918,12 @@ public class GameSetting {
 		playerConfiguration.resource=new Resource(playerConfiguration.gold,playerConfiguration.cash);
 		
 		
-		TextAsset weaponTable=Resources.Load(RES_TEXT_PLAYER, typeof(TextAsset)) as TextAsset;
-		if(weaponTable==null){
+		TextAsset playerConfigurationText=Resources.Load(RES_TEXT_PLAYER, typeof(TextAsset)) as TextAsset;
+		if(playerConfigurationText==null){
 			Debug.LogError("weapon configuration not exists");
 		}
 		
-		JsonReader playerConfigurationReader=new JsonReader(weaponTable.text);
+		JsonReader playerConfigurationReader=new JsonReader(playerConfigurationText.text);
 		PlayerConfiguration playerConfigurationNew = JsonMapper.ToObject<PlayerConfiguration>(playerConfigurationReader);
 		
 		playerConfiguration.versionCode=playerConfigurationNew.versionCode;
@@ -960,12 +959,12 @@ public class GameSetting {
         playerConfiguration.resource = new Resource(playerConfiguration.gold, playerConfiguration.cash);
 
 
-        TextAsset weaponTable = Resources.Load(RES_TEXT_PLAYER, typeof(TextAsset)) as TextAsset;
-        if (weaponTable == null) {
+        TextAsset playerConfigurationText = Resources.Load(RES_TEXT_PLAYER, typeof(TextAsset)) as TextAsset;
+        if (playerConfigurationText == null) {
             Debug.LogError("weapon configuration not exists");
         }
 
-        JsonReader playerConfigurationReader = new JsonReader(weaponTable.text);
+        JsonReader playerConfigurationReader = new JsonReader(playerConfigurationText.text);
         PlayerConfiguration playerConfigurationNew = JsonMapper.ToObject<PlayerConfiguration>(playerConfigurationReader);
 
         playerConfiguration.versionCode = playerConfigurationNew.versionCode;

@@ -34,11 +34,11 @@ public class SnipUIItemSlot : MonoBehaviour {
 
     public void updateData()
     {
-        int num = GameSetting.GetInstance().getPackItemNum(item.id);
+        int count = GameSetting.GetInstance().getPackItemNum(item.id);
         label.text = GameSetting.GetInstance().getPackItemNum(item.id).ToString();
         // Usable only when at least one is owned and it is not the health-recover item during a
         // Protect mission; that item is matched by reference, not by id.
-        if (num > 0 && !(iUIItemSlotCallback.enemyType == SFSM_Sniper_Zombie.StoryEnemyType.Protect && (object)item == (object)GameSetting.GetInstance().weaponConfiguration.healthRecover ))
+        if (count > 0 && !(iUIItemSlotCallback.enemyType == SFSM_Sniper_Zombie.StoryEnemyType.Protect && (object)item == (object)GameSetting.GetInstance().weaponConfiguration.healthRecover ))
         {
             label.gameObject.SetActive(true);
             sprite.color = Color.white;

@@ -246,11 +246,11 @@ public class SnipUIManager : MonoBehaviour, IPauseCallback,IUIItemSlotCallback {
 		//更新item
 		if(grenadeItem != null){
 			grenadeNumLabel.gameObject.SetActive(true);
-			int num = GameSetting.GetInstance().getPackItemNum(grenadeItem.id);
+			int grenadeCount = GameSetting.GetInstance().getPackItemNum(grenadeItem.id);
 
-			grenadeNumLabel.text = num.ToString();
+			grenadeNumLabel.text = grenadeCount.ToString();
 			// The count stays visible at zero and turns red instead of being hidden.
-			if(num>0){
+			if(grenadeCount>0){
 				grenadeNumLabel.color = new Color(159f/255f,230f/255f,89f/255f,1f);
 			}else{
 				grenadeNumLabel.color = new Color(1f,0f/255f,0f/255f,1f);
@@ -577,7 +577,7 @@ public class SnipUIManager : MonoBehaviour, IPauseCallback,IUIItemSlotCallback {
 		if(sum-num < 6){
 			killNumLabel.font = redNumFont;
 			
-			TweenScale ts = killNumLabel.gameObject.AddComponent<TweenScale>() as TweenScale;
+			TweenScale ts = killNumLabel.gameObject.AddComponent<TweenScale>();
 			ts.duration = 0.3f;
 			ts.from = new Vector3(15,15f,1f);
 			ts.to = new Vector3(10f,10f,1f);
@@ -678,7 +678,7 @@ public class SnipUIManager : MonoBehaviour, IPauseCallback,IUIItemSlotCallback {
 		missionTimeLabel.text = minuteValue + ":" + secondValue;
 		//如果小于10s 使用红色字体
 		if(time < 11){
-			TweenScale ts = missionTimeLabel.gameObject.AddComponent<TweenScale>() as TweenScale;
+			TweenScale ts = missionTimeLabel.gameObject.AddComponent<TweenScale>();
 			ts.duration = 0.3f;
 			ts.from = new Vector3(15,15f,1f);
 			ts.to = new Vector3(10f,10f,1f);
@@ -849,7 +849,7 @@ public class SnipUIManager : MonoBehaviour, IPauseCallback,IUIItemSlotCallback {
 		newZombieTypeController.snipUIManager = this;
 		newZombieTypeController.setZombies(zombies);
 		
-		TweenAlpha ta = newZombieTypeController.gameObject.AddComponent<TweenAlpha>() as TweenAlpha;
+		TweenAlpha ta = newZombieTypeController.gameObject.AddComponent<TweenAlpha>();
 		ta.duration = 0.5f;
 		ta.from = 0f;
 		// Fades in only to 0.8 alpha, and the player is paused while the panel shows.
@@ -936,7 +936,7 @@ public class SnipUIManager : MonoBehaviour, IPauseCallback,IUIItemSlotCallback {
 	/// </summary>
 	public void hideNewZombieTypeController(){
 		if(isNewZombieTypeControllerOn){
-			TweenAlpha ta = newZombieTypeController.gameObject.AddComponent<TweenAlpha>() as TweenAlpha;
+			TweenAlpha ta = newZombieTypeController.gameObject.AddComponent<TweenAlpha>();
 			ta.duration = 0.5f;
 			ta.from = 0.8f;
 			ta.to = 0f;

@@ -87,9 +87,9 @@ public class WeaponBuyConfirmLogic : MonoBehaviour
 
         Vector3 scale = _scale;
 
-        int num = (int)((float)scale.x / (float)CELL_WIDTH);
+        int cellCount = (int)(scale.x / CELL_WIDTH);
 
-        int adjust_width = CELL_WIDTH * num + CELL_WIDTH / 2;
+        int adjust_width = CELL_WIDTH * cellCount + CELL_WIDTH / 2;
 
         result = new Vector3(adjust_width, scale.y, scale.z);
 
@@ -155,15 +155,15 @@ public class WeaponBuyConfirmLogic : MonoBehaviour
             Vector3 scale;
             //bg_xxx
 
-            scale = new Vector3((float)weapon.maxRdamage * maxProcessBgWidth + 11, 16, 0);
+            scale = new Vector3(weapon.maxRdamage * maxProcessBgWidth + 11, 16, 0);
             damageProgressBg.transform.localScale = WeaponUIProgress.AdjustScaleByCellWidth(scale);
-            scale = new Vector3((float)weapon.maxRacc * maxProcessBgWidth + 11, 16, 0);
+            scale = new Vector3(weapon.maxRacc * maxProcessBgWidth + 11, 16, 0);
             accProgressBg.transform.localScale = WeaponUIProgress.AdjustScaleByCellWidth(scale);
-            scale = new Vector3((float)weapon.maxRfireRate * maxProcessBgWidth + 11, 16, 0);
+            scale = new Vector3(weapon.maxRfireRate * maxProcessBgWidth + 11, 16, 0);
             fireProgressBg.transform.localScale = WeaponUIProgress.AdjustScaleByCellWidth(scale);
-            scale = new Vector3((float)weapon.maxRreloadRate * maxProcessBgWidth + 11, 16, 0);
+            scale = new Vector3(weapon.maxRreloadRate * maxProcessBgWidth + 11, 16, 0);
             reloadProgressBg.transform.localScale = WeaponUIProgress.AdjustScaleByCellWidth(scale);
-            scale = new Vector3((float)weapon.maxRammo * maxProcessBgWidth + 11, 16, 0);
+            scale = new Vector3(weapon.maxRammo * maxProcessBgWidth + 11, 16, 0);
             clipProgressBg.transform.localScale = WeaponUIProgress.AdjustScaleByCellWidth(scale);
 
             // Fills show the next-level value against the weapon's maximum, previewing the stats

@@ -210,17 +210,17 @@ public class ZombieAIV2 : MonoBehaviour
             if (throwObject != null)
             {
                 // Assumes throwTransform is assigned whenever throwObject is.
-                GameObject zombie = Instantiate(throwObject, throwTransform.position, Quaternion.identity) as GameObject;
-                zombie.SetActive(true);
+                GameObject projectile = Instantiate(throwObject, throwTransform.position, Quaternion.identity) as GameObject;
+                projectile.SetActive(true);
 
-                Rigidbody rigidbody = zombie.AddComponent<Rigidbody>();
+                Rigidbody rigidbody = projectile.AddComponent<Rigidbody>();
                    
-                Vector3 position = zombie.transform.position;
+                Vector3 position = projectile.transform.position;
                 position.z += Random.Range(-1f, 1f);
                 position.x += Random.Range(-1f, 1f);
                 // The apex sits 1 to 3 above the higher of the throw origin and the target, so each
                 // square root below gets a positive argument.
-                float zombieHeight = Mathf.Max(throwTransform.position.y, GetTargetObject().transform.position.y + 0.7f) + 2.0f + Random.Range(-1f, 1f);;
+                float apexHeight = Mathf.Max(throwTransform.position.y, GetTargetObject().transform.position.y + 0.7f) + 2.0f + Random.Range(-1f, 1f);
                 
                 float targetX = GetTargetObject().transform.position.x + Random.Range(-0.25f, 0.25f);
                 float targetY = GetTargetObject().transform.position.y + 0.7f;
@@ -233,13 +233,13 @@ public class ZombieAIV2 : MonoBehaviour
                 // Horizontal force is the offset divided by a rise-plus-fall time estimate, so the
                 // projectile is meant to cover the distance during its arc.
                 float rateX = 100f * (targetX - originalX) / (
-                                  Mathf.Sqrt((zombieHeight - originalY) * .2f) +
-                                  Mathf.Sqrt((zombieHeight - targetY) * .2f)
+                                  Mathf.Sqrt((apexHeight - originalY) * .2f) +
+                                  Mathf.Sqrt((apexHeight - targetY) * .2f)
                               );
-                float rateY = 100f * Mathf.Sqrt(20f * (zombieHeight - originalY));
+                float rateY = 100f * Mathf.Sqrt(20f * (apexHeight - originalY));
                 float rateZ = 100f * (targetZ - originalZ) / (
-                                  Mathf.Sqrt((zombieHeight - originalY) * .2f) +
-                                  Mathf.Sqrt((zombieHeight - targetY) * .2f)
+                                  Mathf.Sqrt((apexHeight - originalY) * .2f) +
+                                  Mathf.Sqrt((apexHeight - targetY) * .2f)
                               );
                 rigidbody.AddForceAtPosition(new Vector3(rateX, rateY, rateZ), position);
             }
@@ -276,16 +276,16 @@ public class ZombieAIV2 : MonoBehaviour
     {
         agent.enabled = false;
 
-        Collider bc = zombieHead.gameObject.GetComponent<Collider>();
-        if (bc != null)
+        Collider headCollider = zombieHead.gameObject.GetComponent<Collider>();
+        if (headCollider != null)
         {
-            bc.enabled = false;
+            headCollider.enabled = false;
         }
 
-        Collider hc = zombieBody.gameObject.GetComponent<Collider>();
-        if (hc != null)
+        Collider bodyCollider = zombieBody.gameObject.GetComponent<Collider>();
+        if (bodyCollider != null)
         {
-            hc.enabled = false;
+            bodyCollider.enabled = false;
         }
 
         yield return new WaitForSeconds(1);
@@ -634,11 +634,11 @@ public class ZombieAIV2 : MonoBehaviour
             storyGameObject = storyController.currentStoryGameObject;
         }
 
-        // Level scaling, e.g. level 9 gives hp +18 and attackPoint +2, since the integer cast
+        // Level scaling, e.g. level 9 gives hp +18 and attackPoint +2, since integer division
         // drops the remainder of 9/4.
         var level = GameSetting.GetInstance().playerConfiguration.GetLevel();
         hp += level * 2;
-        attackPoint += (int) (level / 4);
+        attackPoint += level / 4;
 
         if (obstacle != null)
         {

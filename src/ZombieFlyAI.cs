@@ -416,20 +416,20 @@ public class ZombieFlyAI : MonoBehaviour  {
 
         if (state == State.Idle)
         {
-            bool startGame = false;
+            bool beginChase = false;
             if (sightDistance > 0)
             {
                 if (getDistance() < sightDistance)
                 {
-                    startGame = true;
+                    beginChase = true;
                 }
             }
             else
             {
-                startGame = true;
+                beginChase = true;
             }
 
-            if (startGame)
+            if (beginChase)
             {
                 state = State.Move;
             }

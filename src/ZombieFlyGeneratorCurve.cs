@@ -19,8 +19,8 @@ public class ZombieFlyGeneratorCurve : SZEvent {
 			// Elapsed time is truncated to whole seconds, so the curve is sampled at 0, 1, 2 and
 			// so on; a value of 2.7 spawns 2.
 			float currentTime = (int)(Time.time - markTime);
-			int num = (int)generateCurve.Evaluate(currentTime);
-	        for (int i = 0; i < num; i++)
+			int spawnCount = (int)generateCurve.Evaluate(currentTime);
+	        for (int i = 0; i < spawnCount; i++)
 	        {
 	            // Unlike the wave generator, the offset here is symmetric around the generator.
 	            Vector3 position = new Vector3(transform.position.x + Random.Range(-randomPositionRange.x, randomPositionRange.x), transform.position.y + Random.Range(-randomPositionRange.y, randomPositionRange.y), transform.position.z + Random.Range(-randomPositionRange.z, randomPositionRange.z));
